@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.IO;
-using TELTANEX.DRADETIA.DataAndStorage;
-using TELTANEX.DRADETIA.DataAndStorage.Operations;
 
 namespace TELTANEX.DRADETIA.TSeries
 {

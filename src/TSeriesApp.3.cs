@@ -127,10 +127,15 @@ namespace TELTANEX.DRADETIA.TSeries
             else if ( DelayUnits == eUnits.Feet )
               text += String.Format( "{0:F} ft", DELAY_FEET[(byte)sv.Value] );
           }
+
+          _ToolTip.SetToolTip( this, text );
         }
       }
       else
+      {
         this.Cursor = Cursors.Arrow;
+        _ToolTip.SetToolTip( this, null );
+      }
 
       // Storing the hovered index means the label is rebuilt only when the pointer moves onto a
       // different speaker; it is -1 outside every region.
@@ -759,6 +764,7 @@ namespace TELTANEX.DRADETIA.TSeries
           // If the USB open fails, the app switches to demo mode with _Network left null, so a
           // later call can try again.
           _Network.OpenUSBConnection( 4624, 1024, 80 );
+          bDeviceArrival = true;
         }
         catch ( Exception )
         {
@@ -872,7 +878,7 @@ namespace TELTANEX.DRADETIA.TSeries
     {
       // Each handler is queued to the UI thread with BeginInvoke rather than called directly on
       // the network callback's thread.
-      foreach ( ConnectionInactiveHandler handler in am.GetInvocationList() )
+      foreach ( ConnectionInactiveHandler handler in ConnectionInactive.GetInvocationList() )
         BeginInvoke( handler, new object[] { ConnectionNum } );   
     }
 
@@ -978,7 +984,7 @@ namespace TELTANEX.DRADETIA.TSeries
     {
       // The update is queued to the UI thread in the same way before the state variables are
       // processed.
-      foreach ( SvSetHandler handler in al.GetInvocationList() )
+      foreach ( SvSetHandler handler in SvSet.GetInvocationList() )
         BeginInvoke( handler, new object[] { SVs, Src } );
     }
 

@@ -3,8 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 
-using TELTANEX.SDIG.Networking;
-using TELTANEX.SDIG.Storage;
+using TELTANEX.VALRIBEX.Networking;
+using TELTANEX.VALRIBEX.Storage;
 
 namespace TELTANEX.DRADETIA.TSeries
 {
@@ -288,7 +288,7 @@ namespace TELTANEX.DRADETIA.TSeries
               {
                   //Update Local SV's
                   if(Nodes[the_node.Address-1] != null)
-                     ((StateVariableTS)((TELTANEX.SDIG.Storage.Object)Nodes[the_node.Address - 1].VirtualDevices[1]).Objects[12513035u].StateVariables[SV_id]).Value = limiter_vals[SV_id];
+                     ((StateVariableTS)((TELTANEX.VALRIBEX.Storage.Object)Nodes[the_node.Address - 1].VirtualDevices[1]).Objects[12513035u].StateVariables[SV_id]).Value = limiter_vals[SV_id];
 
                   //Send out updates.
                   SV_DATA_VAL val = new SV_DATA_VAL(SV_id, eSvValueTypes.UBYTE, (byte)limiter_vals[SV_id]);

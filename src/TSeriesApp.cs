@@ -87,111 +87,14 @@ namespace TELTANEX.DRADETIA.TSeries
 
 		#region Member Variables
 		/// <summary>
-		/// Each row lists the drivers of one model and always has four slots. Slots a model lacks
-		/// hold NO_DEVICE_DETECTED, so a row can be indexed 0..3 without a bounds check. The rows
-		/// follow the order of the model comments.
+		/// The speaker IDs of each room layout, in the order of _Floorplans. The constructor fills it.
 		/// </summary>
-		TSeriesApp.eSpeakerID[][] _Configs = new TSeriesApp.eSpeakerID[][] 
-			{
-				//P515
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P515_WOOFER,
-					TSeriesApp.eSpeakerID.P515_COMPRESSION,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//P525
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P525_WOOFER,
-					TSeriesApp.eSpeakerID.P525_COMPRESSION,
-					TSeriesApp.eSpeakerID.P525_HF,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//P535
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P535_WOOFER,
-					TSeriesApp.eSpeakerID.P535_MIDRANGE,
-					TSeriesApp.eSpeakerID.P535_TWEETER,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//P825
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P825_WOOFER,
-					TSeriesApp.eSpeakerID.P825_COMPRESSION,
-					TSeriesApp.eSpeakerID.P825_HF,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//P835
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P835_WOOFER,
-					TSeriesApp.eSpeakerID.P835_MIDRANGE,
-					TSeriesApp.eSpeakerID.P835_TWEETER,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//P1221
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P1221_WOOFER,
-					TSeriesApp.eSpeakerID.P1221_COMPRESSION,
-					TSeriesApp.eSpeakerID.P1221_HF,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//P1231
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P1231_WOOFER,
-					TSeriesApp.eSpeakerID.P1231_MIDRANGE,
-					TSeriesApp.eSpeakerID.P1231_TWEETER,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//P1221C
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P1221C_WOOFER,
-					TSeriesApp.eSpeakerID.P1221C_COMPRESSION,
-					TSeriesApp.eSpeakerID.P1221C_HF,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//P1231C
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P1231C_WOOFER,
-					TSeriesApp.eSpeakerID.P1231C_MIDRANGE,
-					TSeriesApp.eSpeakerID.P1231C_TWEETER,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//ES515
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.ES515_WOOFER,
-					TSeriesApp.eSpeakerID.ES515_COMPRESSION,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//ES525
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.ES525_WOOFER,
-					TSeriesApp.eSpeakerID.ES525_COMPRESSION,
-					TSeriesApp.eSpeakerID.ES525_HF,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//ES535
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.ES535_WOOFER,
-					TSeriesApp.eSpeakerID.ES535_MIDRANGE,
-					TSeriesApp.eSpeakerID.ES535_TWEETER,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//ES825
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.ES825_WOOFER,
-					TSeriesApp.eSpeakerID.ES825_COMPRESSION,
-					TSeriesApp.eSpeakerID.ES825_HF,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//ES835
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.ES835_WOOFER,
-					TSeriesApp.eSpeakerID.ES835_MIDRANGE,
-					TSeriesApp.eSpeakerID.ES835_TWEETER,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED},
-				//PD515
-				new TSeriesApp.eSpeakerID[4]{
-					TSeriesApp.eSpeakerID.P515_WOOFER,
-					TSeriesApp.eSpeakerID.P515_COMPRESSION,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED,
-					TSeriesApp.eSpeakerID.NO_DEVICE_DETECTED}
-		};
+		TSeriesApp.eSpeakerID[][] _Configs;
 
 		/// <summary>
-		/// There are six entries, the same count as _Nodes and _GetAttributes.
+		/// The room layouts. The constructor fills it.
 		/// </summary>
-		private TSeriesApp.Floorplan[] _Floorplans = new TSeriesApp.Floorplan[6] {
-				TSeriesApp.Floorplan.QUAD, TSeriesApp.Floorplan.FR_THREE, TSeriesApp.Floorplan.REAR_THREE,
-				TSeriesApp.Floorplan.RIGHT_PAIR, TSeriesApp.Floorplan.CTR_FOUR, TSeriesApp.Floorplan.LEFT_PAIR,
-			};
+		private TSeriesApp.Floorplan[] _Floorplans;
 
 		public event TSeriesApp.SvSetHandler SvSet;
 		public event TSeriesApp.ConnectionInactiveHandler ConnectionInactive;
@@ -248,10 +151,7 @@ namespace TELTANEX.DRADETIA.TSeries
 		private bool _ValidConfig = false;
 		private bool _RMCMode;
 		private byte _source = 0;
-		/// <summary>
-		/// Remote-control mode starts in READY.
-		/// </summary>
-		private TSeriesApp.RMC_state _rmc_state = TSeriesApp.RMC_state.READY;
+		private TSeriesApp.RMC_state _rmc_state;
 		//gui 
 		private int [] _FullSizes = new int[2] {858,732};
 		private System.Windows.Forms.Form[] _Forms = new Form[5];
