@@ -3,8 +3,14 @@ using System.Windows.Forms;
 
 namespace TELTANEX.DRADETIA.TSeries
 {
-	public class Store : Form
+	/// <summary>
+	/// The same choice as Recall, to store to.
+	/// </summary>
+	public class Store : Recall
 	{
-		public ListBox listBox = new ListBox();
+		public Store()
+		{
+			Text = "Store Preset";
+		}
 	}
 }

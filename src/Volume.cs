@@ -1,8 +1,12 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace TELTANEX.DRADETIA.TSeries
 {
+	/// <summary>
+	/// Bottom panel with the system volume, dim, mute and the button that opens the meters.
+	/// </summary>
 	public class Volume : UserControl
 	{
 		public delegate void PanelHandler(object sender);
@@ -11,8 +15,113 @@ namespace TELTANEX.DRADETIA.TSeries
 		public event PanelHandler MetersClicked;
 		public event ValueHandler VolumeChange;
 		public event SwitchHandler DimChange, MuteChange;
-		public void VolumeChanged(long v) { }
-		public void DimChanged(long v) { }
-		public void MuteChanged(byte v) { }
+
+		private Label _Title = new Label();
+		private TrackBar _Level = new TrackBar();
+		private CheckBox _Dim = new CheckBox();
+		private CheckBox _Mute = new CheckBox();
+		private Button _Meters = new Button();
+		private bool _Updating;
+
+		public Volume()
+		{
+			Size = new Size(101, 120);
+
+			_Title.Text = "Volume";
+			_Title.Font = new Font(Font, FontStyle.Bold);
+			_Title.Location = new Point(4, 4);
+			_Title.AutoSize = true;
+
+			_Level.Orientation = Orientation.Vertical;
+			_Level.Minimum = 0;
+			_Level.Maximum = 255;
+			_Level.TickStyle = TickStyle.None;
+			_Level.SmallChange = 1;
+			_Level.LargeChange = 16;
+			_Level.Location = new Point(4, 22);
+			_Level.Size = new Size(45, 96);
+			_Level.ValueChanged += new EventHandler(Level_ValueChanged);
+
+			_Dim.Text = "Dim";
+			_Dim.Location = new Point(52, 24);
+			_Dim.Size = new Size(48, 22);
+			_Dim.CheckedChanged += new EventHandler(Dim_CheckedChanged);
+
+			_Mute.Text = "Mute";
+			_Mute.Location = new Point(52, 48);
+			_Mute.Size = new Size(48, 22);
+			_Mute.CheckedChanged += new EventHandler(Mute_CheckedChanged);
+
+			_Meters.Text = "Meters";
+			_Meters.Location = new Point(50, 88);
+			_Meters.Size = new Size(48, 24);
+			_Meters.Click += new EventHandler(Meters_Click);
+
+			Controls.Add(_Title);
+			Controls.Add(_Level);
+			Controls.Add(_Dim);
+			Controls.Add(_Mute);
+			Controls.Add(_Meters);
+		}
+
+		public void VolumeChanged(long v)
+		{
+			_Updating = true;
+			try
+			{
+				_Level.Value = (int)Math.Max(_Level.Minimum, Math.Min(_Level.Maximum, v));
+			}
+			finally
+			{
+				_Updating = false;
+			}
+		}
+
+		public void DimChanged(long v)
+		{
+			SetChecked(_Dim, v != 0);
+		}
+
+		public void MuteChanged(byte v)
+		{
+			SetChecked(_Mute, v != 0);
+		}
+
+		private void SetChecked(CheckBox box, bool value)
+		{
+			_Updating = true;
+			try
+			{
+				box.Checked = value;
+			}
+			finally
+			{
+				_Updating = false;
+			}
+		}
+
+		private void Level_ValueChanged(object sender, EventArgs e)
+		{
+			if (!_Updating && VolumeChange != null)
+				VolumeChange(this, (uint)_Level.Value);
+		}
+
+		private void Dim_CheckedChanged(object sender, EventArgs e)
+		{
+			if (!_Updating && DimChange != null)
+				DimChange(this, _Dim.Checked);
+		}
+
+		private void Mute_CheckedChanged(object sender, EventArgs e)
+		{
+			if (!_Updating && MuteChange != null)
+				MuteChange(this, _Mute.Checked);
+		}
+
+		private void Meters_Click(object sender, EventArgs e)
+		{
+			if (MetersClicked != null)
+				MetersClicked(this);
+		}
 	}
 }

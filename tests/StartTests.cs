@@ -1,0 +1,145 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using TELTANEX.VALRIBEX.Networking;
+using Xunit;
+
+namespace TELTANEX.DRADETIA.TSeries.Tests
+{
+	public class StartTests
+	{
+		[Fact]
+		public void WithoutDeviceStartsInDemoModeOnTheLastPlan()
+		{
+			using (App app = new App(null))
+			{
+				Assert.Contains("USB Connection Failed", app.Caption);
+				Assert.True(app.Form.DemoMode);
+				Assert.All(app.Form.Nodes, delegate(NodeTS n) { Assert.NotNull(n); Assert.Null(n.Messaging); });
+				Assert.Equal(26, app.Form.CurrentFloorplan);
+			}
+		}
+
+		[Fact]
+		public void ConnectsToTheSpeakersAndPicksTheirPlan()
+		{
+			using (App app = App.Stereo())
+			{
+				Assert.False(app.Form.DemoMode);
+				Assert.Null(App.Field<object>(app.Form, "_ProgressBar"));
+				NodeTS[] n = app.Form.Nodes;
+				Assert.Equal(new bool[] { true, true, false, false, false, false, false, false, true, false },
+					Array.ConvertAll(n, delegate(NodeTS node) { return node != null; }));
+				Assert.Equal(n[0].Model, n[1].Model);
+				Assert.NotEqual(n[0].Model, n[8].Model);
+			}
+		}
+		[Fact]
+		public void SpeakersMatchingNoPlanShowTheBlankPlanUntilTheTimeOutGoesToDemoMode()
+		{
+			using (App app = new App("2:6", delegate(TSeriesApp form) { form.Prefs._ConnectTimeOut = 2; }))
+			{
+				App.Pump(delegate { return app.Form.Nodes[1] != null; });
+				Assert.Equal(-1, app.Form.CurrentFloorplan);
+				Assert.Equal("", app.Caption);
+				App.Pump(delegate { return app.Form.DemoMode; });
+				Assert.Contains("USB Connection Failed", app.Caption);
+				Assert.Null(app.Network);
+				Assert.Equal(26, app.Form.CurrentFloorplan);
+			}
+		}
+
+		[Fact]
+		public void PreferencesAreSavedOnClosingAndAppliedAtTheNextStart()
+		{
+			string saved = Path.GetFullPath("Preferences.xml"), loaded = Path.Combine(Application.StartupPath, "Preferences.xml");
+			try
+			{
+				using (App app = new App(null))
+				{
+					app.Form.Prefs._CurrentTheame = TSeriesApp.eTheames.White;
+					App.Press(App.Field<CollapseExpand>(app.Form, "CollapseExpand"));
+					app.Form.SelectDemoMode(true);
+					app.Form.Location = new Point(40, 30);
+				}
+				File.Copy(saved, loaded, true);
+
+				using (App app = new App(null))
+				{
+					Assert.Equal("", app.Caption);
+					Assert.True(app.Form.DemoMode);
+					Assert.Equal(new Point(40, 30), app.Form.Location);
+					Assert.Equal(Color.FromArgb(245, 245, 245).ToArgb(), ((Bitmap)app.Form.BackgroundImage).GetPixel(5, 5).ToArgb());
+					Assert.Equal(397, App.Field<EQ>(app.Form, "EQ").Width);
+				}
+			}
+			finally
+			{
+				File.Delete(saved);
+				File.Delete(loaded);
+			}
+		}
+
+		private static void DeviceChange(TSeriesApp form, int code)
+		{
+			IntPtr header = Marshal.AllocHGlobal(12);
+			Marshal.WriteInt32(header, 0, 12);
+			Marshal.WriteInt32(header, 4, 6);
+			Marshal.WriteInt32(header, 8, 0);
+			App.Call(form, "WndProc", Message.Create(form.Handle, 0x0219, (IntPtr)code, header));
+			Marshal.FreeHGlobal(header);
+		}
+
+		[Fact]
+		public void DeviceRemovalGoesToDemoModeAndArrivalConnectsUnlessDemoModeWasChosen()
+		{
+			using (App app = App.Stereo())
+			{
+				DeviceChange(app.Form, 0x8004);
+				Assert.True(app.Form.DemoMode);
+				Assert.Null(app.Network);
+				Assert.False(App.Field<bool>(app.Form, "bDeviceArrival"));
+
+				DeviceChange(app.Form, 0x8000);
+				Assert.False(app.Form.DemoMode);
+				Assert.True(App.Field<bool>(app.Form, "bDeviceArrival"));
+				App.Pump(delegate { return app.Form.CurrentFloorplan == 3 && app.Form.Nodes[0].Messaging != null; });
+
+				app.Form.SelectDemoMode(true);
+				DeviceChange(app.Form, 0x8004);
+				DeviceChange(app.Form, 0x8000);
+				Assert.True(app.Form.DemoMode);
+				Assert.Null(app.Network);
+			}
+		}
+
+		[Fact]
+		public void TheTraceWindowGetsTheMeterAndRMCFrames()
+		{
+			Environment.SetEnvironmentVariable("IQ_TRACE", "1");
+			try
+			{
+				using (App app = App.Stereo())
+				{
+					app.Speaker(1).FailCalibration();
+					Func<string, bool> traced = delegate(string name)
+					{
+						foreach (Form f in Application.OpenForms)
+							if (f is IQTrace)
+								foreach (object item in ((ListBox)f.Controls[0]).Items)
+									if (item.ToString().Contains(name))
+										return true;
+						return false;
+					};
+					App.Pump(delegate { return traced("TSMSG_METERS") && traced("TSMSG_RMCSTATE"); });
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("IQ_TRACE", null);
+			}
+		}
+	}
+}
