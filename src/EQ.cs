@@ -8,15 +8,13 @@ namespace TELTANEX.DRADETIA.TSeries
 	/// Bottom panel for the system EQ: on/off, high and low shelf corner and gain, preset
 	/// recall and store, and a small graph of the response.
 	/// </summary>
-	public class EQ : UserControl
+	public class EQ : CollapsiblePanel
 	{
-		public delegate void PanelHandler(object sender);
 		public delegate void OnHandler(object sender, bool newVal);
 		public delegate void ValueHandler(object sender, uint newVal);
-		public event PanelHandler Collapse, Expand, RecallClicked, StoreClicked;
+		public event PanelHandler RecallClicked, StoreClicked;
 		public event OnHandler EQOn;
 		public event ValueHandler HFCornerChange, HFGainChange, LFCornerChange, LFGainChange;
-		public CollapseExpand ExpandCollapse = new CollapseExpand();
 
 		// Graph scale: corners as frequencies in Hz, gains as +-12 dB around the flat value 128.
 		private const double _MinFreq = 20, _MaxFreq = 20000, _Range = 12;
@@ -31,16 +29,11 @@ namespace TELTANEX.DRADETIA.TSeries
 		private Button _Recall = new Button();
 		private Button _Store = new Button();
 		private Panel _Graph = new Panel();
-		private bool _Open = true;
 		private bool _Updating;
 
 		public EQ()
 		{
 			Size = new Size(397, 120);
-
-			ExpandCollapse.Dock = DockStyle.Left;
-			ExpandCollapse.Width = 15;
-			ExpandCollapse.MouseDown += new MouseEventHandler(ExpandCollapse_MouseDown);
 
 			_Title.Text = "EQ";
 			_Title.Font = new Font(Font, FontStyle.Bold);
@@ -87,7 +80,6 @@ namespace TELTANEX.DRADETIA.TSeries
 			_Graph.BorderStyle = BorderStyle.FixedSingle;
 			_Graph.Paint += new PaintEventHandler(Graph_Paint);
 
-			Controls.Add(ExpandCollapse);
 			Controls.Add(_Title);
 			Controls.Add(_On);
 			Controls.AddRange(_Labels);
@@ -95,20 +87,6 @@ namespace TELTANEX.DRADETIA.TSeries
 			Controls.Add(_Recall);
 			Controls.Add(_Store);
 			Controls.Add(_Graph);
-		}
-
-		public bool Open
-		{
-			get { return _Open; }
-			set
-			{
-				_Open = value;
-				foreach (Control c in Controls)
-				{
-					if (c != ExpandCollapse)
-						c.Visible = value;
-				}
-			}
 		}
 
 		public void HFCornerChanged(byte v)
@@ -232,22 +210,6 @@ namespace TELTANEX.DRADETIA.TSeries
 			Color color = _On.Checked ? Color.RoyalBlue : Color.Gray;
 			using (Pen pen = new Pen(color, 2))
 				e.Graphics.DrawLines(pen, pts);
-		}
-
-		private void ExpandCollapse_MouseDown(object sender, MouseEventArgs e)
-		{
-			if (Open)
-			{
-				Open = false;
-				if (Collapse != null)
-					Collapse(this);
-			}
-			else
-			{
-				Open = true;
-				if (Expand != null)
-					Expand(this);
-			}
 		}
 	}
 }

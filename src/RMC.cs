@@ -8,19 +8,16 @@ namespace TELTANEX.DRADETIA.TSeries
 	/// Bottom panel for room correction: bypass, start of a calibration, and a small graph
 	/// that opens the room correction display when clicked.
 	/// </summary>
-	public class RMC : UserControl
+	public class RMC : CollapsiblePanel
 	{
-		public delegate void PanelHandler(object sender);
 		public delegate void ClickHandler(object sender, bool b);
-		public event PanelHandler Collapse, Expand, GraphClicked;
+		public event PanelHandler GraphClicked;
 		public event ClickHandler BypassClicked, RMCClicked;
-		public CollapseExpand ExpandCollapse = new CollapseExpand();
 
 		private Label _Title = new Label();
 		private CheckBox _Bypass = new CheckBox();
 		private CheckBox _Start = new CheckBox();
 		private Panel _Graph = new Panel();
-		private bool _Open = true;
 		private bool _Bypass_locked;
 		private bool _AllInvalid = true;
 		private bool _Updating;
@@ -28,10 +25,6 @@ namespace TELTANEX.DRADETIA.TSeries
 		public RMC()
 		{
 			Size = new Size(157, 120);
-
-			ExpandCollapse.Dock = DockStyle.Left;
-			ExpandCollapse.Width = 15;
-			ExpandCollapse.MouseDown += new MouseEventHandler(ExpandCollapse_MouseDown);
 
 			_Title.Text = "RMC";
 			_Title.Font = new Font(Font, FontStyle.Bold);
@@ -59,25 +52,10 @@ namespace TELTANEX.DRADETIA.TSeries
 			_Graph.Paint += new PaintEventHandler(Graph_Paint);
 			_Graph.Click += new EventHandler(Graph_Click);
 
-			Controls.Add(ExpandCollapse);
 			Controls.Add(_Title);
 			Controls.Add(_Bypass);
 			Controls.Add(_Start);
 			Controls.Add(_Graph);
-		}
-
-		public bool Open
-		{
-			get { return _Open; }
-			set
-			{
-				_Open = value;
-				foreach (Control c in Controls)
-				{
-					if (c != ExpandCollapse)
-						c.Visible = value;
-				}
-			}
 		}
 
 		public bool Bypass_locked
@@ -154,22 +132,6 @@ namespace TELTANEX.DRADETIA.TSeries
 			}
 			using (Pen pen = new Pen(_AllInvalid ? Color.Gray : Color.RoyalBlue, 2))
 				e.Graphics.DrawLines(pen, pts);
-		}
-
-		private void ExpandCollapse_MouseDown(object sender, MouseEventArgs e)
-		{
-			if (Open)
-			{
-				Open = false;
-				if (Collapse != null)
-					Collapse(this);
-			}
-			else
-			{
-				Open = true;
-				if (Expand != null)
-					Expand(this);
-			}
 		}
 	}
 }

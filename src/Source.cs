@@ -7,26 +7,18 @@ namespace TELTANEX.DRADETIA.TSeries
 	/// <summary>
 	/// Bottom panel that picks the audio input: Analog (0) or Digital (1).
 	/// </summary>
-	public class Source : UserControl
+	public class Source : CollapsiblePanel
 	{
-		public delegate void PanelHandler(object sender);
 		public delegate void SourceHandler(object sender, byte val);
-		public event PanelHandler Collapse, Expand;
 		public event SourceHandler SourceChanged;
-		public CollapseExpand ExpandCollapse = new CollapseExpand();
 
 		private Label _Title = new Label();
 		private RadioButton[] _Inputs = new RadioButton[] { new RadioButton(), new RadioButton() };
-		private bool _Open = true;
 		private bool _Updating;
 
 		public Source()
 		{
 			Size = new Size(99, 120);
-
-			ExpandCollapse.Dock = DockStyle.Left;
-			ExpandCollapse.Width = 15;
-			ExpandCollapse.MouseDown += new MouseEventHandler(ExpandCollapse_MouseDown);
 
 			_Title.Text = "Source";
 			_Title.Font = new Font(Font, FontStyle.Bold);
@@ -42,23 +34,8 @@ namespace TELTANEX.DRADETIA.TSeries
 				_Inputs[i].CheckedChanged += new EventHandler(Input_CheckedChanged);
 			}
 
-			Controls.Add(ExpandCollapse);
 			Controls.Add(_Title);
 			Controls.AddRange(_Inputs);
-		}
-
-		public bool Open
-		{
-			get { return _Open; }
-			set
-			{
-				_Open = value;
-				foreach (Control c in Controls)
-				{
-					if (c != ExpandCollapse)
-						c.Visible = value;
-				}
-			}
 		}
 
 		public void InputChanged(long v)
@@ -83,22 +60,6 @@ namespace TELTANEX.DRADETIA.TSeries
 				return;
 			if (SourceChanged != null)
 				SourceChanged(this, (byte)Array.IndexOf(_Inputs, r));
-		}
-
-		private void ExpandCollapse_MouseDown(object sender, MouseEventArgs e)
-		{
-			if (Open)
-			{
-				Open = false;
-				if (Collapse != null)
-					Collapse(this);
-			}
-			else
-			{
-				Open = true;
-				if (Expand != null)
-					Expand(this);
-			}
 		}
 	}
 }

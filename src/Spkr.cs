@@ -14,8 +14,8 @@ namespace TELTANEX.DRADETIA.TSeries
 		private static readonly string[] _RMCStateNames = new string[] {
 			"Disabled", "Enabled", "Uncalibrated", "Bass management invalid"};
 
-		private readonly TSeriesApp _App;
-		private readonly NodeTS _Node;
+		protected readonly TSeriesApp _App;
+		protected readonly NodeTS _Node;
 		private Label _Model;
 		private Label _RMCLevel;
 		private Label _RMCState;

@@ -17,8 +17,6 @@ namespace TELTANEX.DRADETIA.TSeries
 			"On:", "Threshold:", "Attack:", "Release:", "Preamp drive:", "Prime gain:"};
 		private static readonly string[] _PeakStopNames = new string[] {"On:", "Threshold:"};
 
-		private readonly TSeriesApp _App;
-		private readonly NodeTS _Node;
 		private CheckBox _BMOn;
 		private NumericUpDown _Crossover;
 		private NumericUpDown _SubTrim;
@@ -36,8 +34,6 @@ namespace TELTANEX.DRADETIA.TSeries
 
 		public Sub(TSeriesApp app, NodeTS node) : base(app, node, "Sub")
 		{
-			_App = app;
-			_Node = node;
 			ClientSize = new Size(672, 364);
 
 			GroupBox inputs = AddGroup("Inputs", 8, 196, 240, 128);
