@@ -25,8 +25,14 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 		[Fact]
 		public void ConnectsToTheSpeakersAndPicksTheirPlan()
 		{
-			using (App app = App.Stereo())
+			// Speaker 1 holds a delay before its node is made
+			Action<TSeriesApp> delay = delegate(TSeriesApp form)
 			{
+				form.Load += delegate { App.Field<Network>(form, "_Network").Speakers[0].ChangeValue(0xBEEF03, 1, 7); };
+			};
+			using (App app = new App("1:6,2:6,9:c", delay))
+			{
+				App.Pump(delegate { return app.Form.CurrentFloorplan == 3 && app.Value(1, 0xBEEF03, 1) == 7; });
 				Assert.False(app.Form.DemoMode);
 				Assert.Null(App.Field<object>(app.Form, "_ProgressBar"));
 				NodeTS[] n = app.Form.Nodes;
