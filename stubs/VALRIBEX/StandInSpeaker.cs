@@ -145,7 +145,7 @@ namespace TELTANEX.VALRIBEX.Networking
 			else if (method == RECALL)
 			{
 				// Node 1 recalls the preset on the whole chain
-				foreach (StandInSpeaker speaker in _Network.SpeakersAt(65535))
+				foreach (StandInSpeaker speaker in _Network.SpeakersAt(Address == 1 ? (ushort)65535 : Address))
 					speaker.Recall(payload[1]);
 			}
 			else if (method == RMC_BUTTON && payload[0] == RMC_START_BUTTON && Address == 1)
