@@ -93,6 +93,13 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 				Assert.IsType<Sub>(app.Form.Forms[8]);
 				Assert.Equal("Subwoofer 1", app.Form.Forms[8].Text);
 
+				// Solo and mute there and on the plan follow each other
+				App.Press(PanelTests.Button(app.Form, "Solo", TSeriesApp.eSpeakerID.Left));
+				Assert.Equal(PushButton.eImageState.Amber, App.Field<PushButton>(left, "_Solo").State);
+				App.Press(App.Field<PushButton>(left, "_Mute"));
+				Assert.Equal(PushButton.eImageState.Red, PanelTests.Button(app.Form, "Mute", TSeriesApp.eSpeakerID.Left).State);
+				PanelTests.Held(app, 0xBEEF0D, 0, 1, 1);
+
 				app.Form.CloseFrom(left);
 				Assert.Null(app.Form.Forms[0]);
 				Open(app.Form, 160, 190);
