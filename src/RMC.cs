@@ -18,7 +18,6 @@ namespace TELTANEX.DRADETIA.TSeries
 		private CheckBox _Bypass = new CheckBox();
 		private CheckBox _Start = new CheckBox();
 		private Panel _Graph = new Panel();
-		private bool _Bypass_locked;
 		private bool _AllInvalid = true;
 		private bool _Updating;
 
@@ -60,12 +59,8 @@ namespace TELTANEX.DRADETIA.TSeries
 
 		public bool Bypass_locked
 		{
-			get { return _Bypass_locked; }
-			set
-			{
-				_Bypass_locked = value;
-				_Bypass.Enabled = !value;
-			}
+			get { return !_Bypass.Enabled; }
+			set { _Bypass.Enabled = !value; }
 		}
 
 		public void BypassChanged(long v)
