@@ -131,6 +131,8 @@ namespace TELTANEX.DRADETIA.TSeries
 			this.Volume.Location = new System.Drawing.Point(800 - _FullSizes[0], 480);
 			this.Volume.Name = "Volume";
 			this.Volume.Size = new System.Drawing.Size(_FullSizes[0], 120);
+			this.Volume.Collapse += new TELTANEX.DRADETIA.TSeries.Volume.PanelHandler(this.OnCollapse);
+			this.Volume.Expand += new TELTANEX.DRADETIA.TSeries.Volume.PanelHandler(this.OnExpand);
 			this.Volume.VolumeChange += new TELTANEX.DRADETIA.TSeries.Volume.ValueHandler(this.Volume_VolumeChange);
 			this.Volume.DimChange += new TELTANEX.DRADETIA.TSeries.Volume.SwitchHandler(this.Volume_DimChange);
 			this.Volume.MuteChange += new TELTANEX.DRADETIA.TSeries.Volume.SwitchHandler(this.Volume_MuteChange);
@@ -247,6 +249,21 @@ namespace TELTANEX.DRADETIA.TSeries
 					DisconnectNetwork(true);
 				_DemoMode = value;
 				CloseAllSpeakerPopups();
+				if (_Meters != null)
+				{
+					_Meters.Close();
+					_Meters = null;
+				}
+				if (_RMCDisplay != null)
+				{
+					_RMCDisplay.Close();
+					_RMCDisplay = null;
+				}
+				if (value && _ProgressBar != null)
+				{
+					_ProgressBar.Close();
+					_ProgressBar = null;
+				}
 
 				for (int lp = 0; lp < _Nodes.Length; lp++)
 				{
@@ -286,6 +303,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 			if (!_Prefs._WindowLocation.IsEmpty)
 				Location = _Prefs._WindowLocation;
+			Volume.Open = _Prefs._Open[0];
 			Source.Open = _Prefs._Open[1];
 			RMC.Open = _Prefs._Open[2];
 			EQ.Open = _Prefs._Open[3];

@@ -106,14 +106,14 @@ namespace TELTANEX.DRADETIA.TSeries
 		//FLOORPLAN VARS
 		private System.Collections.ArrayList _PathsArray;				//holds all the region paths
 		/// <summary>
-		/// This indexes _Floorplans, so it must stay within 0..5. The start value 0 selects QUAD.
+		/// This indexes _Floorplans, the constructor's 27 plans; -1, set by the constructor, is the blank plan.
 		/// </summary>
 		private int _CurrentFloorplan = 0;					//index to last floorplan
 
 		private Network _Network;					//network object
 		private TSMessaging _Messaging;					//TSeries network messages
 		/// <summary>
-		/// There is one slot per channel, which matches the six floorplan entries.
+		/// There is one slot per speaker; the constructor makes the ten slots.
 		/// </summary>
 		private NodeTS[] _Nodes = new NodeTS[6];						//array of channel specific controls
 		private bool[] _GetAttributes = new bool[6];					//array of flags

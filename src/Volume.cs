@@ -7,9 +7,8 @@ namespace TELTANEX.DRADETIA.TSeries
 	/// <summary>
 	/// Bottom panel with the system volume, dim, mute and the button that opens the meters.
 	/// </summary>
-	public class Volume : UserControl
+	public class Volume : CollapsiblePanel
 	{
-		public delegate void PanelHandler(object sender);
 		public delegate void ValueHandler(object sender, uint newVal);
 		public delegate void SwitchHandler(object sender, bool newVal);
 		public event PanelHandler MetersClicked;
@@ -29,32 +28,33 @@ namespace TELTANEX.DRADETIA.TSeries
 
 			_Title.Text = "Volume";
 			_Title.Font = new Font(Font, FontStyle.Bold);
-			_Title.Location = new Point(4, 4);
+			_Title.Location = new Point(20, 4);
 			_Title.AutoSize = true;
 
 			_Level.Orientation = Orientation.Vertical;
 			_Level.Minimum = 0;
 			_Level.Maximum = 255;
 			_Level.TickStyle = TickStyle.None;
+			_Level.AutoSize = false;
 			_Level.SmallChange = 1;
 			_Level.LargeChange = 16;
-			_Level.Location = new Point(4, 22);
-			_Level.Size = new Size(45, 96);
+			_Level.Location = new Point(17, 22);
+			_Level.Size = new Size(34, 96);
 			_Level.ValueChanged += new EventHandler(Level_ValueChanged);
 
 			_Dim.Text = "Dim";
-			_Dim.Location = new Point(52, 24);
+			_Dim.Location = new Point(53, 24);
 			_Dim.Size = new Size(48, 22);
 			_Dim.CheckedChanged += new EventHandler(Dim_CheckedChanged);
 
 			_Mute.Text = "Mute";
-			_Mute.Location = new Point(52, 48);
+			_Mute.Location = new Point(53, 48);
 			_Mute.Size = new Size(48, 22);
 			_Mute.CheckedChanged += new EventHandler(Mute_CheckedChanged);
 
 			_Meters.Text = "Meters";
-			_Meters.Location = new Point(50, 88);
-			_Meters.Size = new Size(48, 24);
+			_Meters.Location = new Point(53, 88);
+			_Meters.Size = new Size(46, 24);
 			_Meters.Click += new EventHandler(Meters_Click);
 
 			Controls.Add(_Title);

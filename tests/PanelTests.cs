@@ -140,6 +140,13 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 				Assert.Equal(CollapseExpand.eButtonState.Closed, all.ButtonState);
 
 				App.Press(App.Field<RMC>(form, "RMC").ExpandCollapse);
+				CollapseExpand volume = App.Field<Volume>(form, "Volume").ExpandCollapse;
+				App.Press(volume);
+				Assert.False(form.Prefs._Open[0]);
+				Assert.Equal(CollapseExpand.eButtonState.Closed, all.ButtonState);
+				App.Press(volume);
+				Assert.True(form.Prefs._Open[0]);
+				Assert.Equal(CollapseExpand.eButtonState.Opened, all.ButtonState);
 				App.Press(all);
 				Assert.Equal(new int[] { 639, 654, 15, 669, 15, 684, 15 }, strip());
 				Assert.Equal(new bool[] { false, false, false, false }, form.Prefs._Open);

@@ -66,12 +66,20 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 				Assert.Equal(TSeriesApp.eUnits.MSec, app.Form.DelayUnits);
 				Assert.True(app.Form.Prefs._ShowSpeakerInfo);
 
-				App.Field<CheckBox>(options, "_DemoMode").Checked = true;
+				// The meters window goes with the nodes it shows; a demo mode chosen while connecting ends the connect window
+				App.Call(App.Field<Button>(App.Field<Volume>(app.Form, "Volume"), "_Meters"), "OnClick", EventArgs.Empty);
+				CheckBox demo = App.Field<CheckBox>(options, "_DemoMode");
+				demo.Checked = true;
 				Assert.True(app.Form.DemoMode);
 				Assert.True(app.Form.Prefs._DemoMode);
 				Assert.Null(app.Network);
 				Assert.Null(app.Form.Nodes[0].Messaging);
-				App.Field<CheckBox>(options, "_DemoMode").Checked = false;
+				demo.Checked = false;
+				Assert.NotNull(App.Field<ConnectProgress>(app.Form, "_ProgressBar"));
+				demo.Checked = true;
+				foreach (Form f in Application.OpenForms)
+					Assert.False(f is ConnectProgress);
+				demo.Checked = false;
 				App.Pump(delegate { return app.Form.CurrentFloorplan == 3 && app.Form.Nodes[0].Messaging != null; });
 
 				App.Field<Button>(options, "_Close").PerformClick();
