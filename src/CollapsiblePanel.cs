@@ -13,6 +13,10 @@ namespace TELTANEX.DRADETIA.TSeries
 		public event PanelHandler Collapse, Expand;
 		public CollapseExpand ExpandCollapse = new CollapseExpand();
 
+		/// <summary>
+		/// Set while the panel shows a value the form hands it, so its controls raise no change.
+		/// </summary>
+		protected bool _Updating;
 		private bool _Open = true;
 
 		public CollapsiblePanel()
@@ -37,6 +41,19 @@ namespace TELTANEX.DRADETIA.TSeries
 					if (c != ExpandCollapse)
 						c.Visible = value;
 				}
+			}
+		}
+
+		protected void SetChecked(CheckBox box, bool value)
+		{
+			_Updating = true;
+			try
+			{
+				box.Checked = value;
+			}
+			finally
+			{
+				_Updating = false;
 			}
 		}
 

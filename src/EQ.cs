@@ -29,7 +29,6 @@ namespace TELTANEX.DRADETIA.TSeries
 		private Button _Recall = new Button();
 		private Button _Store = new Button();
 		private Panel _Graph = new Panel();
-		private bool _Updating;
 
 		public EQ()
 		{
@@ -116,15 +115,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 		public void UpdateOn(bool on)
 		{
-			_Updating = true;
-			try
-			{
-				_On.Checked = on;
-			}
-			finally
-			{
-				_Updating = false;
-			}
+			SetChecked(_On, on);
 			UpdateGraph();
 		}
 

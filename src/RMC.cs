@@ -19,7 +19,6 @@ namespace TELTANEX.DRADETIA.TSeries
 		private CheckBox _Start = new CheckBox();
 		private Panel _Graph = new Panel();
 		private bool _AllInvalid = true;
-		private bool _Updating;
 
 		public RMC()
 		{
@@ -77,19 +76,6 @@ namespace TELTANEX.DRADETIA.TSeries
 		{
 			_AllInvalid = allInvalid;
 			_Graph.Invalidate();
-		}
-
-		private void SetChecked(CheckBox box, bool value)
-		{
-			_Updating = true;
-			try
-			{
-				box.Checked = value;
-			}
-			finally
-			{
-				_Updating = false;
-			}
 		}
 
 		private void Bypass_CheckedChanged(object sender, EventArgs e)

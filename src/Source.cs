@@ -14,7 +14,6 @@ namespace TELTANEX.DRADETIA.TSeries
 
 		private Label _Title = new Label();
 		private RadioButton[] _Inputs = new RadioButton[] { new RadioButton(), new RadioButton() };
-		private bool _Updating;
 
 		public Source()
 		{

@@ -20,7 +20,6 @@ namespace TELTANEX.DRADETIA.TSeries
 		private CheckBox _Dim = new CheckBox();
 		private CheckBox _Mute = new CheckBox();
 		private Button _Meters = new Button();
-		private bool _Updating;
 
 		public Volume()
 		{
@@ -85,19 +84,6 @@ namespace TELTANEX.DRADETIA.TSeries
 		public void MuteChanged(byte v)
 		{
 			SetChecked(_Mute, v != 0);
-		}
-
-		private void SetChecked(CheckBox box, bool value)
-		{
-			_Updating = true;
-			try
-			{
-				box.Checked = value;
-			}
-			finally
-			{
-				_Updating = false;
-			}
 		}
 
 		private void Level_ValueChanged(object sender, EventArgs e)
