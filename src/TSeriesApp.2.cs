@@ -1261,7 +1261,7 @@ namespace TELTANEX.DRADETIA.TSeries
 																			new Point(631,418),
 																			new Point(573,372)												
 																		},
-																		new Point(741, 52), eSpeakerID.RightSurround),
+																		new Point(764, 249), eSpeakerID.RightSurround),
 															new Speaker(new Point(303, 414), 
 																		new Point(303, 427), 
 																		new Point[]{
@@ -1340,7 +1340,7 @@ namespace TELTANEX.DRADETIA.TSeries
 																			new Point(631,418),
 																			new Point(573,372)												
 																		},
-																		new Point(741, 52), eSpeakerID.RightSurround),
+																		new Point(764, 249), eSpeakerID.RightSurround),
 															new Speaker(new Point(303, 414), 
 																		new Point(303, 427), 
 																		new Point[]{
@@ -1418,7 +1418,7 @@ namespace TELTANEX.DRADETIA.TSeries
 																			new Point(631,418),
 																			new Point(573,372)												
 																		},
-																		new Point(741, 52), eSpeakerID.RightSurround),
+																		new Point(764, 249), eSpeakerID.RightSurround),
 															new Speaker(new Point(179, 166), 
 																		new Point(179,179),
 															new Point[]{
@@ -1742,7 +1742,7 @@ namespace TELTANEX.DRADETIA.TSeries
 																		new Point(592, 180), 
 															new Point[]{
 																			new Point(635,142),
-																			new Point(554,132),
+																			new Point(666,132),
 																			new Point(703,142),
 																			new Point(701,169),
 																			new Point(678,169),
@@ -1848,7 +1848,7 @@ namespace TELTANEX.DRADETIA.TSeries
 																		new Point(592, 180), 
 															new Point[]{
 																			new Point(635,142),
-																			new Point(554,132),
+																			new Point(666,132),
 																			new Point(703,142),
 																			new Point(701,169),
 																			new Point(678,169),
@@ -1955,7 +1955,7 @@ namespace TELTANEX.DRADETIA.TSeries
 																		new Point(592, 180), 
 															new Point[]{
 																			new Point(635,142),
-																			new Point(554,132),
+																			new Point(666,132),
 																			new Point(703,142),
 																			new Point(701,169),
 																			new Point(678,169),
@@ -2075,37 +2075,37 @@ namespace TELTANEX.DRADETIA.TSeries
  			if (_imageStream != null) 
  			{ 
  				 // Image.FromStream throws ArgumentException on data that is not a valid image,
- 				 // and that exception ends construction of the form. The as cast gives null if the
- 				 // result is not a Bitmap.
- 				 _Heads[0] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 // and that exception ends construction of the form. The image is copied into a new
+ 				 // Bitmap while the stream is open, as GDI+ may read the stream again later.
+ 				 _Heads[0] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadNeuter.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _Heads[1] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _Heads[1] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadWireframe.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _Heads[2] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _Heads[2] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadMale.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _Heads[3] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _Heads[3] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadFemale.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _Heads[4] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _Heads[4] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
@@ -2114,35 +2114,35 @@ namespace TELTANEX.DRADETIA.TSeries
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadMicrophoneSM.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _HeadsSm[0] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _HeadsSm[0] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadNeuterSM.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _HeadsSm[1] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _HeadsSm[1] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadWireframeSM.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _HeadsSm[2] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _HeadsSm[2] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadMaleSM.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _HeadsSm[3] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _HeadsSm[3] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.HeadFemaleSM.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _HeadsSm[4] = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _HeadsSm[4] = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
   
@@ -2151,7 +2151,7 @@ namespace TELTANEX.DRADETIA.TSeries
  			_imageStream = _assembly.GetManifestResourceStream("TELTANEX.DRADETIA.TSeries.Images.Alert92.png"); 
  			if (_imageStream != null) 
  			{ 
- 				 _Alert = System.Drawing.Image.FromStream(_imageStream) as System.Drawing.Bitmap; 
+ 				 _Alert = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(_imageStream)); 
   				_imageStream.Close(); 
   			} 
 		}

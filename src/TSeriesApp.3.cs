@@ -34,7 +34,7 @@ namespace TELTANEX.DRADETIA.TSeries
       if ( RMCMode == true ) return;
 
       if ( _ActiveIndex == -1 )
-        GetActiveIndexAtPoint( new Point( e.X, e.Y ) );
+        _ActiveIndex = GetActiveIndexAtPoint( new Point( e.X, e.Y ) );
 
       if ( _ActiveIndex > -1 )
       {
@@ -226,7 +226,7 @@ namespace TELTANEX.DRADETIA.TSeries
       if ( CurrentFloorplan == -1 )
       {
         // Load blank floorplan
-        string path = "Floorplans/Blank/";
+        string path = Application.StartupPath + "/Floorplans/Blank/";
 
         // A theme outside these four leaves the name without a colour suffix.
         switch ( CurrentTheame )
@@ -249,6 +249,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
           gr.DrawImage( bmp, 0, 0, bmp.Width, bmp.Height );
           gr.Dispose();
+          bmp.Dispose();
 
           ArrayList list = new ArrayList();
 
@@ -274,6 +275,7 @@ namespace TELTANEX.DRADETIA.TSeries
           // cannot point at a speaker from the old layout.
           _PathsArray.Clear();
           _PathData.Reset();
+          _ActiveIndex = -1;
 
           // The new background is assigned first and only then is the old one disposed, so the
           // form never paints from a disposed image.
@@ -290,7 +292,7 @@ namespace TELTANEX.DRADETIA.TSeries
         FloorplanName.Text = floorplan.Name;
 
         // Load background
-        string path = floorplan.Path + "/Background";
+        string path = Application.StartupPath + "/" + floorplan.Path + "/Background";
 
         switch ( CurrentTheame )
         {
@@ -310,6 +312,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
           gr.DrawImage( bmp, 0, 0, bmp.Width, bmp.Height );
           gr.Dispose();
+          bmp.Dispose();
 
           ArrayList list = new ArrayList();
 
@@ -331,6 +334,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
           _PathsArray.Clear();
           _PathData.Reset();
+          _ActiveIndex = -1;
 
           // Create and add the new bottom buttons
           foreach ( Speaker speaker in floorplan.Speakers )
@@ -392,7 +396,7 @@ namespace TELTANEX.DRADETIA.TSeries
         Volume_MetersClicked( this );
       }
 
-      if ( _RMCDisplay != null )
+      if ( _RMCDisplay != null && CurrentFloorplan != -1 )
         _RMCDisplay.UpdateDisplay( _Floorplans[CurrentFloorplan].Speakers );
 
       UpdateSoloMutes();
@@ -419,16 +423,18 @@ namespace TELTANEX.DRADETIA.TSeries
     {
       // Returns the index of the first speaker region containing the point, or -1 when it lies in
       // none.
-      GraphicsPath segmentPath = new GraphicsPath();
-      GraphicsPathIterator iterator = new GraphicsPathIterator( _PathData );
-      iterator.Rewind();
-
-      for ( int lp = 0; lp < iterator.SubpathCount; lp++ )
+      using ( GraphicsPath segmentPath = new GraphicsPath() )
+      using ( GraphicsPathIterator iterator = new GraphicsPathIterator( _PathData ) )
       {
-        iterator.NextMarker( segmentPath );
+        iterator.Rewind();
 
-        if ( segmentPath.IsVisible( point ) )
-          return lp;
+        for ( int lp = 0; lp < iterator.SubpathCount; lp++ )
+        {
+          iterator.NextMarker( segmentPath );
+
+          if ( segmentPath.IsVisible( point ) )
+            return lp;
+        }
       }
 
       return -1;
@@ -733,7 +739,7 @@ namespace TELTANEX.DRADETIA.TSeries
       {
         // Any failure to write returns false, and the writer is closed in every case.
         XmlSerializer s = new XmlSerializer( typeof( Preferences ) );
-        file = new StreamWriter( "Preferences.xml" );
+        file = new StreamWriter( Application.StartupPath + "\\Preferences.xml" );
         s.Serialize( file, _Prefs );
 
         return true;
@@ -920,7 +926,7 @@ namespace TELTANEX.DRADETIA.TSeries
                                    IQNetAddress Dest, IQNetAddress Src, ushort Flags, INetInfo netInfo )
     {
       // Send get attributes
-      if ( _Nodes[Node - 1] == null )
+      if ( Node >= 1 && Node <= 10 && _Nodes[Node - 1] == null )
       {
         // Attributes are requested only for unknown nodes that have not answered before, so
         // repeated discovery messages do not cause repeated requests.
@@ -934,7 +940,7 @@ namespace TELTANEX.DRADETIA.TSeries
     // ======================================================
     private void ReceiveGetAttributesInfo( ATTRIB_DATA[] Attributes, IQNetAddress Dest, IQNetAddress Src, ushort Flags )
     {
-      if ( Src.node <= 10 && _Nodes[Src.node - 1] == null )
+      if ( Src.node >= 1 && Src.node <= 10 && _Nodes[Src.node - 1] == null )
       {
         // The flag is set even for an unrecognised type, so such a node is not asked again and its
         // slot stays null.
@@ -1012,8 +1018,8 @@ namespace TELTANEX.DRADETIA.TSeries
       if ( SVs == null || Src == (IQNetAddress)null ) return;
 
       Node node;
-      // Values from a node that has not been created yet are dropped.
-      if ( _Nodes[Src.node - 1] == null ) return;
+      // Values from a node outside 1 to 10, or one that has not been created yet, are dropped.
+      if ( Src.node < 1 || Src.node > 10 || _Nodes[Src.node - 1] == null ) return;
       node = _Nodes[Src.node - 1];
 
       // Process Amp HW

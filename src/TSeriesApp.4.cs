@@ -414,7 +414,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					else if(Val.ID == 17)
 					{
 						StateVariable SV =
-							_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF0A].StateVariables[Val.ID];
+							_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[Val.ID];
 						if(SV != null)
 							SV.Value = (byte)Val.Val;
 					}

@@ -50,10 +50,16 @@ namespace TELTANEX.DRADETIA.TSeries
                         // declaration to reach the root element before FromXml reads.
                         reader.XmlResolver = null;
                         reader.WhitespaceHandling = WhitespaceHandling.None;
-                        reader.MoveToContent();
                         VirtualDevice dev = _Nodes[0].VirtualDevices[1];
-                        dev.Objects[12513025u].FromXml(reader);
-                        reader.Close();
+                        try
+                        {
+                            reader.MoveToContent();
+                            dev.Objects[12513025u].FromXml(reader);
+                        }
+                        finally
+                        {
+                            reader.Close();
+                        }
                         // The recall request is queued first and the loaded EQ variables are sent
                         // after it. The UI refresh below runs even in demo mode, so a file preset
                         // still loads locally.
@@ -531,6 +537,9 @@ namespace TELTANEX.DRADETIA.TSeries
 				_Meters.BringToFront();
 				return;
 			}
+			// The blank plan has no speakers to meter
+			if (_CurrentFloorplan == -1)
+				return;
 			// Create a new Meters display
 			_Meters = new Meters(this, _Floorplans[_CurrentFloorplan].Speakers);
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -77,6 +78,8 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 			Form.Dispose();
 			Wait(50);
 			Environment.SetEnvironmentVariable("USB_SPEAKERS", null);
+			// The form saved its preferences in its folder, where the next form would load them
+			File.Delete(Path.Combine(Application.StartupPath, "Preferences.xml"));
 		}
 
 		/// <summary>

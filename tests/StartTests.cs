@@ -40,6 +40,10 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 					Array.ConvertAll(n, delegate(NodeTS node) { return node != null; }));
 				Assert.Equal(n[0].Model, n[1].Model);
 				Assert.NotEqual(n[0].Model, n[8].Model);
+
+				// A node numbered outside the ten slots is ignored, as are its values
+				App.Call(app.Form, "ReceiveDiscoInfo", (ushort)11, (byte)0, new GUID_BLOCK_TYPE(), 1024u, (byte)0, new IQNetAddress(65535), new IQNetAddress(11), (ushort)0, null);
+				App.Call(app.Form, "ReceiveMultiSvGetInfo", new SV_DATA_VAL[] { new SV_DATA_VAL(1, eSvValueTypes.UBYTE, 9) }, new IQNetAddress(80), new IQNetAddress(11, 0x01BEEF00), (ushort)0);
 			}
 		}
 		[Fact]
@@ -50,6 +54,9 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 				App.Pump(delegate { return app.Form.Nodes[1] != null; });
 				Assert.Equal(-1, app.Form.CurrentFloorplan);
 				Assert.Equal("", app.Caption);
+				// The blank plan has no meters to open
+				App.Call(App.Field<Button>(App.Field<Volume>(app.Form, "Volume"), "_Meters"), "OnClick", EventArgs.Empty);
+				Assert.Null(App.Field<Meters>(app.Form, "_Meters"));
 				App.Pump(delegate { return app.Form.DemoMode; });
 				Assert.Contains("USB Connection Failed", app.Caption);
 				Assert.Null(app.Network);
@@ -60,7 +67,9 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 		[Fact]
 		public void PreferencesAreSavedOnClosingAndAppliedAtTheNextStart()
 		{
-			string saved = Path.GetFullPath("Preferences.xml"), loaded = Path.Combine(Application.StartupPath, "Preferences.xml");
+			// Started from another working folder: the plans and preferences are in the program's own
+			string path = Path.Combine(Application.StartupPath, "Preferences.xml"), saved, folder = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = Path.GetTempPath();
 			try
 			{
 				using (App app = new App(null))
@@ -69,10 +78,11 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 					App.Press(App.Field<CollapseExpand>(app.Form, "CollapseExpand"));
 					app.Form.SelectDemoMode(true);
 					app.Form.Location = new Point(40, 30);
+					app.Form.Close();
+					saved = File.ReadAllText(path);
 				}
-				File.Copy(saved, loaded, true);
 
-				using (App app = new App(null))
+				using (App app = new App(null, delegate { File.WriteAllText(path, saved); }))
 				{
 					Assert.Equal("", app.Caption);
 					Assert.True(app.Form.DemoMode);
@@ -83,8 +93,7 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 			}
 			finally
 			{
-				File.Delete(saved);
-				File.Delete(loaded);
+				Environment.CurrentDirectory = folder;
 			}
 		}
 
