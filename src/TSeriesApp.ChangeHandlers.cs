@@ -54,7 +54,7 @@ namespace TELTANEX.DRADETIA.TSeries
                         try
                         {
                             reader.MoveToContent();
-                            dev.Objects[12513025u].FromXml(reader);
+                            dev.Objects[0xBEEF01].FromXml(reader);
                         }
                         finally
                         {
@@ -65,9 +65,9 @@ namespace TELTANEX.DRADETIA.TSeries
                         // still loads locally.
                         if (_Messaging != null)
                         {
-                            ((StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513037u].StateVariables[13]).Value = 6;
+                            ((StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[13]).Value = 6;
                             _Messaging.SendRecall(0, (ushort)6, new IQNetAddress(1, 0), new IQNetAddress(_Messaging.MyNode, 0));
-                            ((ObjectTS)dev.Objects[12513025u]).SendSetStateVariables(0xffff);
+                            ((ObjectTS)dev.Objects[0xBEEF01]).SendSetStateVariables(0xffff);
                         }
                         this.SetEQOn();
                         this.UpdateEQ();
@@ -116,7 +116,7 @@ namespace TELTANEX.DRADETIA.TSeries
                         // MoveToContent before reading, so both sides must keep the same layout.
                         writer.WriteStartElement("LSR4300_PRESET");
                         VirtualDevice dev = _Nodes[0].VirtualDevices[1];
-                        dev.Objects[12513025u].ToXml(writer);
+                        dev.Objects[0xBEEF01].ToXml(writer);
                         writer.WriteEndElement();
                         writer.Flush();
                         writer.Close();
@@ -135,7 +135,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			// stored as 140, and newVal 120 wraps to 0. The early-out compares only node 0 and
 			// uses the same offset. SetEQOn and CheckForPreset above still run when nothing
 			// changed.
-			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[12513025u].StateVariables[(ushort)eDSPStateVars.HFCorner].Value == (byte)(newVal + 136))
+			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.HFCorner].Value == (byte)(newVal + 136))
 				return;
 
 			bool bChanged = false;
@@ -145,7 +145,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513025u];
+				Object obj2 = obj.Objects[0xBEEF01];
 				StateVariable sv2 = obj2.StateVariables[(ushort)eDSPStateVars.HFCorner];
 				sv2.Value = (byte)(newVal + 136);
 				bChanged = true;
@@ -159,7 +159,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				// Byte b3 of the object address is overwritten with the ObjectStates address type
 				// before the change is queued. Every send in this file builds its address this
 				// way.
-				FourByte addr = new FourByte(12513025);
+				FourByte addr = new FourByte(0xBEEF01);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
 			}
@@ -172,7 +172,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			SetEQOn();
 			CheckForPreset();
 
-			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[12513025u].StateVariables[(ushort)eDSPStateVars.HFLevel].Value == (byte)newVal)
+			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.HFLevel].Value == (byte)newVal)
 				return;
 
 			bool bChanged = false;
@@ -182,7 +182,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513025u];
+				Object obj2 = obj.Objects[0xBEEF01];
 				StateVariable sv2 = obj2.StateVariables[(ushort)eDSPStateVars.HFLevel];
 				sv2.Value = (byte)newVal;
 				bChanged = true;
@@ -192,7 +192,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eDSPStateVars.HFLevel, eSvValueTypes.Byte, 
 					(byte)newVal);
-				FourByte addr = new FourByte(12513025);
+				FourByte addr = new FourByte(0xBEEF01);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
 			}
@@ -205,7 +205,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			SetEQOn();
 			CheckForPreset();
 
-			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[12513025u].StateVariables[(ushort)eDSPStateVars.LFCorner].Value == (byte)newVal)
+			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.LFCorner].Value == (byte)newVal)
 				return;
 
 			bool bChanged = false;
@@ -215,7 +215,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513025u];
+				Object obj2 = obj.Objects[0xBEEF01];
 				StateVariable sv2 = obj2.StateVariables[(ushort)eDSPStateVars.LFCorner];
 				sv2.Value = (byte)newVal;
 				bChanged = true;
@@ -225,7 +225,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eDSPStateVars.LFCorner, eSvValueTypes.Byte, 
 					(byte)newVal);
-				FourByte addr = new FourByte(12513025);
+				FourByte addr = new FourByte(0xBEEF01);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
 			}
@@ -238,7 +238,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			SetEQOn();
 			CheckForPreset();
 
-			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[12513025u].StateVariables[(ushort)eDSPStateVars.LFLevel].Value == (byte)newVal)
+			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.LFLevel].Value == (byte)newVal)
 				return;
 
 			bool bChanged = false;
@@ -248,7 +248,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513025u];
+				Object obj2 = obj.Objects[0xBEEF01];
 				StateVariable sv2 = obj2.StateVariables[(ushort)eDSPStateVars.LFLevel];
 				sv2.Value = (byte)newVal;
 				bChanged = true;
@@ -258,7 +258,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eDSPStateVars.LFLevel, eSvValueTypes.Byte, 
 					(byte)newVal);
-				FourByte addr = new FourByte(12513025);
+				FourByte addr = new FourByte(0xBEEF01);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
 			}
@@ -277,7 +277,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				return;
 			}
 			// don't activate RMC.  Just switch bypass off
-			if ((byte)_Nodes[0].VirtualDevices[1].Objects[12513037u].StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value == (byte)eRMCStartState.ForceRMCPass)
+			if ((byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value == (byte)eRMCStartState.ForceRMCPass)
 			{
 				RMC.BypassChanged(0);
 				return;
@@ -287,12 +287,12 @@ namespace TELTANEX.DRADETIA.TSeries
 			if (b == true)
 			{
 				_rmc_state = RMC_state.RMC_disabled;
-				_Nodes[0].VirtualDevices[1].Objects[12513037u].StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value = (byte)eRMCStartState.Bypassed;
+				_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value = (byte)eRMCStartState.Bypassed;
 			}
 			else
 			{
 				_rmc_state = RMC_state.RMC_enabled;
-                _Nodes[0].VirtualDevices[1].Objects[12513037u].StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value = (byte)eRMCStartState.RMCPass;
+                _Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value = (byte)eRMCStartState.RMCPass;
 			}
 
 			// Set the state on all the nodes
@@ -303,7 +303,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513037u];
+				Object obj2 = obj.Objects[0xBEEF0D];
 				// Nodes holding ForceRMCPass keep it locally. Here 0 is written for bypass and 1
 				// for pass.
 				if ((byte)obj2.StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value != (byte)eRMCStartState.ForceRMCPass)
@@ -316,7 +316,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eTSStateVars.SysRMCStartState, eSvValueTypes.Byte, 
 					 (byte)(b == true ? 0 : 1));
-				FourByte addr = new FourByte(12513037);
+				FourByte addr = new FourByte(0xBEEF0D);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
 			}
@@ -427,7 +427,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513024u];
+				Object obj2 = obj.Objects[0xBEEF00];
 				obj2.StateVariables[(ushort)eGlobalStateVars.AudioSource].Value = (byte)val;
 				bChanged = true;
 			}
@@ -436,7 +436,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eGlobalStateVars.AudioSource, eSvValueTypes.Byte, 
 					(byte)val);
-				FourByte addr = new FourByte(12513024);
+				FourByte addr = new FourByte(0xBEEF00);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
 			}
@@ -450,7 +450,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 		private void Volume_VolumeChange(object sender, uint newVal)
 		{
-			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[12513024u].StateVariables[(ushort)eGlobalStateVars.Volume].Value == (byte)newVal)
+			if ((_Nodes[0] != null) && (byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[(ushort)eGlobalStateVars.Volume].Value == (byte)newVal)
 				return;
 
 			bool bChanged = false;
@@ -460,7 +460,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513024u];
+				Object obj2 = obj.Objects[0xBEEF00];
 				StateVariable sv2 = obj2.StateVariables[(ushort)eGlobalStateVars.Volume];
 				sv2.Value = (byte)newVal;
 				bChanged = true;
@@ -470,7 +470,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eGlobalStateVars.Volume, eSvValueTypes.Byte, 
 					 (byte)newVal);
-				FourByte addr = new FourByte(12513024);
+				FourByte addr = new FourByte(0xBEEF00);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
 			}
@@ -485,7 +485,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513024u];
+				Object obj2 = obj.Objects[0xBEEF00];
 				obj2.StateVariables[(ushort)eGlobalStateVars.Dim].Value = (newVal == true ? (byte)1 : (byte)0);
 				bChanged = true;
 			}
@@ -494,7 +494,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eGlobalStateVars.Dim, eSvValueTypes.Byte, 
 					(newVal == true ? (byte)1 : (byte)0));
-				FourByte addr = new FourByte(12513024);
+				FourByte addr = new FourByte(0xBEEF00);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
 			}
@@ -510,7 +510,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					continue;
 
 				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[12513037u];
+				Object obj2 = obj.Objects[0xBEEF0D];
 				obj2.StateVariables[(ushort)eTSStateVars.OutputMute].Value = (newVal == true ? (byte)1 : (byte)0);
 				// form is null, so MuteChanged updates only the model and the UI and queues
 				// nothing per node. The single group send after the loop carries the change.
@@ -523,7 +523,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eTSStateVars.OutputMute, eSvValueTypes.Byte, 
 					(newVal == true ? (byte)1 : (byte)0));
-				FourByte addr = new FourByte(12513037);
+				FourByte addr = new FourByte(0xBEEF0D);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, 0xffff, addr.uval);
 			}
@@ -624,7 +624,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
                 Object obj = n.VirtualDevices[1];
-                Object obj2 = obj.Objects[12513037u];
+                Object obj2 = obj.Objects[0xBEEF0D];
 				obj2.StateVariables[id].Value = val;
 			}
 
@@ -632,7 +632,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			if (_Messaging != null && form != null)
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL(id, eSvValueTypes.Byte, val);
-				FourByte addr = new FourByte(12513037);
+				FourByte addr = new FourByte(0xBEEF0D);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, 0xffff, addr.uval);
 			}
@@ -667,13 +667,13 @@ namespace TELTANEX.DRADETIA.TSeries
 		public void MuteChanged(Form form, Node node, byte val)
 		{
             Object obj = node.VirtualDevices[1];
-            Object obj2 = obj.Objects[12513037u];
+            Object obj2 = obj.Objects[0xBEEF0D];
 			obj2.StateVariables[(ushort)eTSStateVars.OutputMute].Value = val;
 
 			if (_Messaging != null && form != null)
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eTSStateVars.OutputMute, eSvValueTypes.Byte, val);
-				FourByte addr = new FourByte(12513037);
+				FourByte addr = new FourByte(0xBEEF0D);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, node.Address, addr.uval);
 			}
@@ -731,7 +731,7 @@ namespace TELTANEX.DRADETIA.TSeries
 		public void BMOnOffChanged(uint value)
 		{
 			// tell the UI what's up
-			((StateVariableTS)Nodes[0].VirtualDevices[1].Objects[12513028u].StateVariables[0]).Value = value;
+			((StateVariableTS)Nodes[0].VirtualDevices[1].Objects[0xBEEF04].StateVariables[0]).Value = value;
 
 			// tell the setup screens what's up
 			for (int i = 0; i < 10; i++)
@@ -749,7 +749,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			// Send it on the network
 			SV_DATA_VAL data = new SV_DATA_VAL((ushort)eBassSettings.BMOn, eSvValueTypes.Byte,
 				 (byte)value);
-			FourByte addr = new FourByte(12513028);
+			FourByte addr = new FourByte(0xBEEF04);
 			addr.b3 = (byte)IQAddressType.ObjectStates;
 			UpdateSV(data, 0xffff, addr.uval);
 		}
@@ -757,14 +757,14 @@ namespace TELTANEX.DRADETIA.TSeries
 		public void BMXOChanged(uint value)
 		{
 
-			// State variable 2 of object 12513028; every non-null node's model gets the value.
+			// State variable 2 of object 0xBEEF04; every non-null node's model gets the value.
 			ushort index = 2;
 			for (int i = 0; i < 10; i++)
 			{
 				if (Nodes[i] == null)
 					continue;
 
-				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[12513028u].StateVariables[index]).Value = value;
+				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[0xBEEF04].StateVariables[index]).Value = value;
 
 				if (_Forms[i] != null)
 				{
@@ -778,7 +778,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 			// Send it on the network
 			SV_DATA_VAL data = new SV_DATA_VAL(index, eSvValueTypes.Byte, (byte)value);
-			FourByte addr = new FourByte(12513028);
+			FourByte addr = new FourByte(0xBEEF04);
 			addr.b3 = (byte)IQAddressType.ObjectStates;
 			UpdateSV(data, 0xffff, addr.uval);
 		}
@@ -792,7 +792,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (Nodes[i] == null)
 					continue;
 
-				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[12513024u].StateVariables[index]).Value = value;
+				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[0xBEEF00].StateVariables[index]).Value = value;
 
 				if (_Forms[i] != null)
 				{
@@ -804,7 +804,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				
 			}
 			SV_DATA_VAL data = new SV_DATA_VAL(11, eSvValueTypes.Byte, (byte)value);
-			FourByte addr = new FourByte(12513024);
+			FourByte addr = new FourByte(0xBEEF00);
 			addr.b3 = (byte)IQAddressType.ObjectStates;
 			UpdateSV(data, 0xffff, addr.uval);
 		}
@@ -818,7 +818,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (Nodes[i] == null)
 					continue;
 
-				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[12513038u].StateVariables[index]).Value = value;
+				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[0xBEEF0E].StateVariables[index]).Value = value;
 				if (_Forms[i] != null)
 				{
 					if (_Forms[i].Name == "Sub")
@@ -829,7 +829,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 			}
 			SV_DATA_VAL data = new SV_DATA_VAL(2, eSvValueTypes.Byte, (byte)value);
-			FourByte addr = new FourByte(12513038);
+			FourByte addr = new FourByte(0xBEEF0E);
 			addr.b3 = (byte)IQAddressType.ObjectStates;
 			UpdateSV(data, 0xffff, addr.uval);
 		}
@@ -845,9 +845,9 @@ namespace TELTANEX.DRADETIA.TSeries
 			for (ushort i = 0; i < (ushort)NodeTS.eAGCValues.DspPreampDrive; i++)
 			{
                 if (Nodes[the_node.Address - 1] != null)
-				    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[12513039u].StateVariables[i]).Value = agc_vals[(int)i];
+				    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0F].StateVariables[i]).Value = agc_vals[(int)i];
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)i, eSvValueTypes.Byte, (byte)agc_vals[(int)i]);
-				FourByte addr = new FourByte(12513039);
+				FourByte addr = new FourByte(0xBEEF0F);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, the_node.Address, addr.uval);
 			}
@@ -855,8 +855,8 @@ namespace TELTANEX.DRADETIA.TSeries
 			// Dsp PD values
             if (Nodes[the_node.Address - 1] != null)
             {
-			    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[12513035u].StateVariables[2]).Value = agc_vals[(int)NodeTS.eAGCValues.DspPreampDrive];
-			    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[12513036u].StateVariables[2]).Value = agc_vals[(int)NodeTS.eAGCValues.DspPreampPrimeGen];
+			    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0B].StateVariables[2]).Value = agc_vals[(int)NodeTS.eAGCValues.DspPreampDrive];
+			    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0C].StateVariables[2]).Value = agc_vals[(int)NodeTS.eAGCValues.DspPreampPrimeGen];
             }
 		}
 
@@ -867,10 +867,10 @@ namespace TELTANEX.DRADETIA.TSeries
 			for (ushort i = 0; i < (ushort)NodeTS.ePeakStopValues.Vcl; i++)
 			{
                 if (Nodes[the_node.Address - 1] != null)
-                    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[12513036u].StateVariables[i]).Value = pkstop_vals[(int)i];
+                    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0C].StateVariables[i]).Value = pkstop_vals[(int)i];
 
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)i, eSvValueTypes.Byte, (byte)pkstop_vals[(int)i]);
-				FourByte addr = new FourByte(12513036);
+				FourByte addr = new FourByte(0xBEEF0C);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, the_node.Address, addr.uval);
 			}

@@ -118,7 +118,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
             // The raw byte indexes the delay tables, so each table needs an entry for every value
             // the device can report.
-            StateVariableTS sv = (StateVariableTS)node.VirtualDevices[1].Objects[12513027].StateVariables[1];
+            StateVariableTS sv = (StateVariableTS)node.VirtualDevices[1].Objects[0xBEEF03].StateVariables[1];
 
             if ( DelayUnits == eUnits.MSec )
               text += String.Format( "{0:F} ms", DELAY_SECONDS[(byte)sv.Value] );
@@ -598,11 +598,11 @@ namespace TELTANEX.DRADETIA.TSeries
       {
         // The HF corner comes down offset by 136 before it reaches the EQ panel; with byte
         // arithmetic, 140 becomes 4, and a value under 136 wraps past 255.
-        EQ.HFCornerChanged( (byte)( (byte)( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513025].StateVariables[6] ).Value - 136 ) );
-        EQ.HFGainChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513025].StateVariables[7] ).Value );
-        EQ.LFCornerChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513025].StateVariables[3] ).Value );
-        EQ.LFGainChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513025].StateVariables[4] ).Value );
-        EQ.OnOffChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513025].StateVariables[0] ).Value );
+        EQ.HFCornerChanged( (byte)( (byte)( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[6] ).Value - 136 ) );
+        EQ.HFGainChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[7] ).Value );
+        EQ.LFCornerChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[3] ).Value );
+        EQ.LFGainChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[4] ).Value );
+        EQ.OnOffChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[0] ).Value );
 
       }
     }
@@ -615,7 +615,7 @@ namespace TELTANEX.DRADETIA.TSeries
       if ( _Nodes[0] != null )
       {
         // The sense is inverted: a device value of 1 shows bypass as 0, and anything else shows 1.
-        if ( (byte)( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513037].StateVariables[12] ).Value == 1 )
+        if ( (byte)( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[12] ).Value == 1 )
           RMC.BypassChanged( 0 );
         else
           RMC.BypassChanged( 1 );
@@ -628,7 +628,7 @@ namespace TELTANEX.DRADETIA.TSeries
     private void UpdateSource()
     {
       if ( _Nodes[0] != null )
-        Source.InputChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513024].StateVariables[0] ).Value );
+        Source.InputChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[0] ).Value );
     }
 
     // ======================================================
@@ -638,8 +638,8 @@ namespace TELTANEX.DRADETIA.TSeries
     {
       if ( _Nodes[0] != null )
       {
-        Volume.VolumeChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513024].StateVariables[1] ).Value );
-        Volume.DimChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513024].StateVariables[4] ).Value );
+        Volume.VolumeChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[1] ).Value );
+        Volume.DimChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[4] ).Value );
       }
     }
 
@@ -658,7 +658,7 @@ namespace TELTANEX.DRADETIA.TSeries
           {
             // Solo states are all read from the first node, at the state variable numbered by the
             // raw speaker ID, while mutes are read from each speaker's own node at slot Def - 1.
-            if ( (byte)((StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[12513037].StateVariables[address]).Value == 1 )
+            if ( (byte)((StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[address]).Value == 1 )
               ( (PushButton)control ).State = PushButton.eImageState.Amber;
             else
               ( (PushButton)control ).State = PushButton.eImageState.Unpressed;
@@ -671,7 +671,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
           if ( _Nodes[address] != null )
           {
-            if ( (byte)((StateVariableTS)_Nodes[address].VirtualDevices[1].Objects[12513037].StateVariables[0]).Value == 1 )
+            if ( (byte)((StateVariableTS)_Nodes[address].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[0]).Value == 1 )
               ( (PushButton)control ).State = PushButton.eImageState.Red;
             else
               ( (PushButton)control ).State = PushButton.eImageState.Unpressed;
@@ -1023,25 +1023,25 @@ namespace TELTANEX.DRADETIA.TSeries
       node = _Nodes[Src.node - 1];
 
       // Process Amp HW
-      if ( Src.obj == 29290240 )
+      if ( Src.obj == 0x1BEEF00 )
         Process_CFX_00( SVs, Src );
       // Process Speaker Device
-      else if ( Src.node == 1 && Src.obj == 29290241 )
+      else if ( Src.node == 1 && Src.obj == 0x1BEEF01 )
         Process_CFX_01( SVs, Src );
       // Process EQ
-      else if ( Src.obj == 29290244 )
+      else if ( Src.obj == 0x1BEEF04 )
         Process_CFX_04( SVs, Src );
       // Process RMC
-      else if ( Src.obj == 29290250 )
+      else if ( Src.obj == 0x1BEEF0A )
         Process_CFX_0A( SVs, Src );
       // Process DynDelay Device
-      else if ( Src.obj == 29290253 )
+      else if ( Src.obj == 0x1BEEF0D )
         Process_CFX_0D( SVs, Src );
       // Process Xover2 Device
-      else if ( Src.obj == 29290254 )
+      else if ( Src.obj == 0x1BEEF0E )
         Process_CFX_0E( SVs, Src );
       // Process Xover3 Device
-      else if ( Src.obj == 29290255 )
+      else if ( Src.obj == 0x1BEEF0F )
         Process_CFX_0F( SVs, Src );
 
       return;
