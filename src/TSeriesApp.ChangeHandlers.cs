@@ -65,8 +65,8 @@ namespace TELTANEX.DRADETIA.TSeries
                         // still loads locally.
                         if (_Messaging != null)
                         {
-                            ((StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[13]).Value = 6;
-                            _Messaging.SendRecall(0, (ushort)6, new IQNetAddress(1, 0), new IQNetAddress(_Messaging.MyNode, 0));
+                            _Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[13].Value = (byte)eTSPresets.Preset7;
+                            _Messaging.SendRecall(0, (ushort)eTSPresets.Preset7, new IQNetAddress(1, 0), new IQNetAddress(_Messaging.MyNode, 0));
                             ((ObjectTS)dev.Objects[0xBEEF01]).SendSetStateVariables(0xffff);
                         }
                         this.SetEQOn();
@@ -144,10 +144,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF01];
-				StateVariable sv2 = obj2.StateVariables[(ushort)eDSPStateVars.HFCorner];
-				sv2.Value = (byte)(newVal + 136);
+				n.VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.HFCorner].Value = (byte)(newVal + 136);
 				bChanged = true;
 			}
 
@@ -181,10 +178,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF01];
-				StateVariable sv2 = obj2.StateVariables[(ushort)eDSPStateVars.HFLevel];
-				sv2.Value = (byte)newVal;
+				n.VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.HFLevel].Value = (byte)newVal;
 				bChanged = true;
 			}
 
@@ -214,10 +208,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF01];
-				StateVariable sv2 = obj2.StateVariables[(ushort)eDSPStateVars.LFCorner];
-				sv2.Value = (byte)newVal;
+				n.VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.LFCorner].Value = (byte)newVal;
 				bChanged = true;
 			}
 
@@ -247,10 +238,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF01];
-				StateVariable sv2 = obj2.StateVariables[(ushort)eDSPStateVars.LFLevel];
-				sv2.Value = (byte)newVal;
+				n.VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.LFLevel].Value = (byte)newVal;
 				bChanged = true;
 			}
 
@@ -302,12 +290,11 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF0D];
+				Object obj = n.VirtualDevices[1].Objects[0xBEEF0D];
 				// Nodes holding ForceRMCPass keep it locally. Here 0 is written for bypass and 1
 				// for pass.
-				if ((byte)obj2.StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value != (byte)eRMCStartState.ForceRMCPass)
-					obj2.StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value = (byte)(b == true ? 0 : 1);
+				if ((byte)obj.StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value != (byte)eRMCStartState.ForceRMCPass)
+					obj.StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value = (byte)(b == true ? 0 : 1);
 				bChanged = true;
 			}
 
@@ -426,16 +413,14 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF00];
-				obj2.StateVariables[(ushort)eGlobalStateVars.AudioSource].Value = (byte)val;
+				n.VirtualDevices[1].Objects[0xBEEF00].StateVariables[(ushort)eGlobalStateVars.AudioSource].Value = val;
 				bChanged = true;
 			}
 
 			if (_Messaging != null && bChanged)
 			{
 				SV_DATA_VAL data = new SV_DATA_VAL((ushort)eGlobalStateVars.AudioSource, eSvValueTypes.Byte, 
-					(byte)val);
+					val);
 				FourByte addr = new FourByte(0xBEEF00);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, addr.uval);
@@ -459,10 +444,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF00];
-				StateVariable sv2 = obj2.StateVariables[(ushort)eGlobalStateVars.Volume];
-				sv2.Value = (byte)newVal;
+				n.VirtualDevices[1].Objects[0xBEEF00].StateVariables[(ushort)eGlobalStateVars.Volume].Value = (byte)newVal;
 				bChanged = true;
 			}
 
@@ -484,9 +466,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF00];
-				obj2.StateVariables[(ushort)eGlobalStateVars.Dim].Value = (newVal == true ? (byte)1 : (byte)0);
+				n.VirtualDevices[1].Objects[0xBEEF00].StateVariables[(ushort)eGlobalStateVars.Dim].Value = (newVal == true ? (byte)1 : (byte)0);
 				bChanged = true;
 			}
 
@@ -509,9 +489,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (n == null)
 					continue;
 
-				Object obj = n.VirtualDevices[1];
-				Object obj2 = obj.Objects[0xBEEF0D];
-				obj2.StateVariables[(ushort)eTSStateVars.OutputMute].Value = (newVal == true ? (byte)1 : (byte)0);
+				n.VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(ushort)eTSStateVars.OutputMute].Value = (newVal == true ? (byte)1 : (byte)0);
 				// form is null, so MuteChanged updates only the model and the UI and queues
 				// nothing per node. The single group send after the loop carries the change.
 				// CheckSysMute runs once per node.
@@ -623,9 +601,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			{
 				if (n == null)
 					continue;
-                Object obj = n.VirtualDevices[1];
-                Object obj2 = obj.Objects[0xBEEF0D];
-				obj2.StateVariables[id].Value = val;
+                n.VirtualDevices[1].Objects[0xBEEF0D].StateVariables[id].Value = val;
 			}
 
 			// Send it on the network
@@ -666,9 +642,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 		public void MuteChanged(Form form, Node node, byte val)
 		{
-            Object obj = node.VirtualDevices[1];
-            Object obj2 = obj.Objects[0xBEEF0D];
-			obj2.StateVariables[(ushort)eTSStateVars.OutputMute].Value = val;
+            node.VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(ushort)eTSStateVars.OutputMute].Value = val;
 
 			if (_Messaging != null && form != null)
 			{
@@ -731,7 +705,7 @@ namespace TELTANEX.DRADETIA.TSeries
 		public void BMOnOffChanged(uint value)
 		{
 			// tell the UI what's up
-			((StateVariableTS)Nodes[0].VirtualDevices[1].Objects[0xBEEF04].StateVariables[0]).Value = value;
+			Nodes[0].VirtualDevices[1].Objects[0xBEEF04].StateVariables[(ushort)eBassSettings.BMOn].Value = value;
 
 			// tell the setup screens what's up
 			for (int i = 0; i < 10; i++)
@@ -764,7 +738,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (Nodes[i] == null)
 					continue;
 
-				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[0xBEEF04].StateVariables[index]).Value = value;
+				Nodes[i].VirtualDevices[1].Objects[0xBEEF04].StateVariables[index].Value = value;
 
 				if (_Forms[i] != null)
 				{
@@ -792,7 +766,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (Nodes[i] == null)
 					continue;
 
-				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[0xBEEF00].StateVariables[index]).Value = value;
+				Nodes[i].VirtualDevices[1].Objects[0xBEEF00].StateVariables[index].Value = value;
 
 				if (_Forms[i] != null)
 				{
@@ -818,7 +792,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				if (Nodes[i] == null)
 					continue;
 
-				((StateVariableTS)Nodes[i].VirtualDevices[1].Objects[0xBEEF0E].StateVariables[index]).Value = value;
+				Nodes[i].VirtualDevices[1].Objects[0xBEEF0E].StateVariables[index].Value = value;
 				if (_Forms[i] != null)
 				{
 					if (_Forms[i].Name == "Sub")
@@ -845,8 +819,8 @@ namespace TELTANEX.DRADETIA.TSeries
 			for (ushort i = 0; i < (ushort)NodeTS.eAGCValues.DspPreampDrive; i++)
 			{
                 if (Nodes[the_node.Address - 1] != null)
-				    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0F].StateVariables[i]).Value = agc_vals[(int)i];
-				SV_DATA_VAL data = new SV_DATA_VAL((ushort)i, eSvValueTypes.Byte, (byte)agc_vals[(int)i]);
+				    Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0F].StateVariables[i].Value = agc_vals[i];
+				SV_DATA_VAL data = new SV_DATA_VAL(i, eSvValueTypes.Byte, (byte)agc_vals[i]);
 				FourByte addr = new FourByte(0xBEEF0F);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, the_node.Address, addr.uval);
@@ -855,8 +829,8 @@ namespace TELTANEX.DRADETIA.TSeries
 			// Dsp PD values
             if (Nodes[the_node.Address - 1] != null)
             {
-			    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0B].StateVariables[2]).Value = agc_vals[(int)NodeTS.eAGCValues.DspPreampDrive];
-			    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0C].StateVariables[2]).Value = agc_vals[(int)NodeTS.eAGCValues.DspPreampPrimeGen];
+			    Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0B].StateVariables[2].Value = agc_vals[(int)NodeTS.eAGCValues.DspPreampDrive];
+			    Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0C].StateVariables[2].Value = agc_vals[(int)NodeTS.eAGCValues.DspPreampPrimeGen];
             }
 		}
 
@@ -867,9 +841,9 @@ namespace TELTANEX.DRADETIA.TSeries
 			for (ushort i = 0; i < (ushort)NodeTS.ePeakStopValues.Vcl; i++)
 			{
                 if (Nodes[the_node.Address - 1] != null)
-                    ((StateVariableTS)Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0C].StateVariables[i]).Value = pkstop_vals[(int)i];
+                    Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0C].StateVariables[i].Value = pkstop_vals[i];
 
-				SV_DATA_VAL data = new SV_DATA_VAL((ushort)i, eSvValueTypes.Byte, (byte)pkstop_vals[(int)i]);
+				SV_DATA_VAL data = new SV_DATA_VAL(i, eSvValueTypes.Byte, (byte)pkstop_vals[i]);
 				FourByte addr = new FourByte(0xBEEF0C);
 				addr.b3 = (byte)IQAddressType.ObjectStates;
 				UpdateSV(data, the_node.Address, addr.uval);

@@ -118,7 +118,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
             // The raw byte indexes the delay tables, so each table needs an entry for every value
             // the device can report.
-            StateVariableTS sv = (StateVariableTS)node.VirtualDevices[1].Objects[0xBEEF03].StateVariables[1];
+            StateVariable sv = node.VirtualDevices[1].Objects[0xBEEF03].StateVariables[1];
 
             if ( DelayUnits == eUnits.MSec )
               text += String.Format( "{0:F} ms", DELAY_SECONDS[(byte)sv.Value] );
@@ -458,7 +458,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
       // Is the speaker Soloed of DeSoloed?
 
-      ushort address = (ushort)((Speaker)((PushButton)sender).Tag).Def;
+      ushort address = (ushort)((Speaker)btn.Tag).Def;
       // The raw speaker ID goes out as the solo address, not Def - 1, which matches how
       // UpdateSoloMutes reads solo state.
       SoloChanged( this, address, value );
@@ -482,12 +482,12 @@ namespace TELTANEX.DRADETIA.TSeries
 
       // Is the speaker Muted of UnMuted?
 
-      ushort address = (ushort)( (Speaker)( (PushButton)sender ).Tag ).Def;
+      ushort address = (ushort)( (Speaker)btn.Tag ).Def;
 
       // Mute is per speaker, so the node slot is Def - 1, the same mapping used for the popups and
       // buttons.
       address = (ushort)( address - 1 );
-      Node node = _Nodes[(int)address];
+      Node node = _Nodes[address];
 
       MuteChanged( this, node, value );
     }    
@@ -598,11 +598,11 @@ namespace TELTANEX.DRADETIA.TSeries
       {
         // The HF corner comes down offset by 136 before it reaches the EQ panel; with byte
         // arithmetic, 140 becomes 4, and a value under 136 wraps past 255.
-        EQ.HFCornerChanged( (byte)( (byte)( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[6] ).Value - 136 ) );
-        EQ.HFGainChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[7] ).Value );
-        EQ.LFCornerChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[3] ).Value );
-        EQ.LFGainChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[4] ).Value );
-        EQ.OnOffChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[0] ).Value );
+        EQ.HFCornerChanged( (byte)( (byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.HFCorner].Value - 136 ) );
+        EQ.HFGainChanged( _Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.HFLevel].Value );
+        EQ.LFCornerChanged( _Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.LFCorner].Value );
+        EQ.LFGainChanged( _Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[(ushort)eDSPStateVars.LFLevel].Value );
+        EQ.OnOffChanged( _Nodes[0].VirtualDevices[1].Objects[0xBEEF01].StateVariables[0].Value );
 
       }
     }
@@ -615,7 +615,7 @@ namespace TELTANEX.DRADETIA.TSeries
       if ( _Nodes[0] != null )
       {
         // The sense is inverted: a device value of 1 shows bypass as 0, and anything else shows 1.
-        if ( (byte)( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[12] ).Value == 1 )
+        if ( (byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value == 1 )
           RMC.BypassChanged( 0 );
         else
           RMC.BypassChanged( 1 );
@@ -628,7 +628,7 @@ namespace TELTANEX.DRADETIA.TSeries
     private void UpdateSource()
     {
       if ( _Nodes[0] != null )
-        Source.InputChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[0] ).Value );
+        Source.InputChanged( _Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[(ushort)eGlobalStateVars.AudioSource].Value );
     }
 
     // ======================================================
@@ -638,8 +638,8 @@ namespace TELTANEX.DRADETIA.TSeries
     {
       if ( _Nodes[0] != null )
       {
-        Volume.VolumeChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[1] ).Value );
-        Volume.DimChanged( ( (StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[4] ).Value );
+        Volume.VolumeChanged( _Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[(ushort)eGlobalStateVars.Volume].Value );
+        Volume.DimChanged( _Nodes[0].VirtualDevices[1].Objects[0xBEEF00].StateVariables[(ushort)eGlobalStateVars.Dim].Value );
       }
     }
 
@@ -658,7 +658,7 @@ namespace TELTANEX.DRADETIA.TSeries
           {
             // Solo states are all read from the first node, at the state variable numbered by the
             // raw speaker ID, while mutes are read from each speaker's own node at slot Def - 1.
-            if ( (byte)((StateVariableTS)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[address]).Value == 1 )
+            if ( (byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[address].Value == 1 )
               ( (PushButton)control ).State = PushButton.eImageState.Amber;
             else
               ( (PushButton)control ).State = PushButton.eImageState.Unpressed;
@@ -671,7 +671,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
           if ( _Nodes[address] != null )
           {
-            if ( (byte)((StateVariableTS)_Nodes[address].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[0]).Value == 1 )
+            if ( (byte)_Nodes[address].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(ushort)eTSStateVars.OutputMute].Value == 1 )
               ( (PushButton)control ).State = PushButton.eImageState.Red;
             else
               ( (PushButton)control ).State = PushButton.eImageState.Unpressed;
@@ -948,18 +948,18 @@ namespace TELTANEX.DRADETIA.TSeries
 
         if ( (string)Attributes[0].Val == "6" )
         {
-          _Nodes[Src.node - 1] = new NodeTS( (byte)6, Src.node, true, _Messaging );
+          _Nodes[Src.node - 1] = new NodeTS( 6, Src.node, true, _Messaging );
           _Nodes[Src.node - 1].Model = "LSR4326P";
         }
         else if ( (string)Attributes[0].Val == "8" )
         {
-          _Nodes[Src.node - 1] = new NodeTS( (byte)8, Src.node, true, _Messaging );
+          _Nodes[Src.node - 1] = new NodeTS( 8, Src.node, true, _Messaging );
           _Nodes[Src.node - 1].Model = "LSR4328P";
         }
         else if ( (string)Attributes[0].Val == "c" )
         {
           // A type string of "c" creates the node with type 12.
-          _Nodes[Src.node - 1] = new NodeTS( (byte)12, Src.node, true, _Messaging );
+          _Nodes[Src.node - 1] = new NodeTS( 12, Src.node, true, _Messaging );
           _Nodes[Src.node - 1].Model = "LSR4312SP";
         }
         else
@@ -1015,12 +1015,10 @@ namespace TELTANEX.DRADETIA.TSeries
     // ======================================================
     void ProcessIncommingSVs( SV_DATA_VAL[] SVs, IQNetAddress Src, bool is_multi )
     {
-      if ( SVs == null || Src == (IQNetAddress)null ) return;
+      if ( SVs == null || Src == null ) return;
 
-      Node node;
       // Values from a node outside 1 to 10, or one that has not been created yet, are dropped.
       if ( Src.node < 1 || Src.node > 10 || _Nodes[Src.node - 1] == null ) return;
-      node = _Nodes[Src.node - 1];
 
       // Process Amp HW
       if ( Src.obj == 0x1BEEF00 )

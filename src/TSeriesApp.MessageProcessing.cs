@@ -10,7 +10,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 	public partial class TSeriesApp : Form
 	{
-		#region Message Processing Diapatch
+		#region Message Processing Dispatch
 
 		/// <summary>
 		/// Handles values of object 0xBEEF00. Node numbers are 1-based, so node n lives in _Nodes[n
@@ -28,7 +28,7 @@ namespace TELTANEX.DRADETIA.TSeries
 						Source.InputChanged(Val.Val);
 						// The source is stored only on node 0's model, whatever node sent it, and
 						// sub windows refresh from node 0.
-						_source = (byte)Val.Val;
+						_source = Val.Val;
 
 						//update all subs bm offsets to account for new source
 						if(_Nodes[0] != null)
@@ -36,7 +36,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 						for(int x=0; x<(_Nodes.Length); x++)
 						{
-							if(_Forms[x] != null && _Forms[x].Name != "Spkr" && _Forms[x].Name == "Sub")
+							if(_Forms[x] != null && _Forms[x].Name == "Sub")
 							{
 								((Sub)(_Forms[x])).UpdateBMOnOff(_Nodes[0]);
 							}
@@ -57,7 +57,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							StateVariable SV =
 								_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF00].StateVariables[Val.ID];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 						}
 						if(_Forms[Src.node - 1] != null)
 						{
@@ -89,7 +89,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							StateVariable SV =
 								_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF00].StateVariables[Val.ID];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 
 							if(_Forms[Src.node-1] != null)
 							{
@@ -110,7 +110,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							StateVariable SV =
 								_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF00].StateVariables[Val.ID];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 
 							if (_Forms[Src.node-1] != null)
 							{
@@ -131,13 +131,10 @@ namespace TELTANEX.DRADETIA.TSeries
 						{
 							if(_Nodes[i] != null)
 							{
-								if(_Nodes[i] != null)
-								{
-									StateVariable SV =
-										_Nodes[i].VirtualDevices[1].Objects[0xBEEF00].StateVariables[Val.ID];
-									if(SV != null)
-										SV.Value = (byte)Val.Val;
-								}
+								StateVariable SV =
+									_Nodes[i].VirtualDevices[1].Objects[0xBEEF00].StateVariables[Val.ID];
+								if(SV != null)
+									SV.Value = Val.Val;
 								if(_Forms[i] != null)
 								{
 									if(_Forms[i].Name == "Sub")
@@ -158,7 +155,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							StateVariable SV =
 								_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF00].StateVariables[Val.ID];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 
 							if(_Forms[Src.node-1] != null)
 							{
@@ -191,7 +188,7 @@ namespace TELTANEX.DRADETIA.TSeries
 						{
 							StateVariable SV = n.VirtualDevices[1].Objects[0xBEEF01].StateVariables[Val.ID];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 						}
 					}
 
@@ -202,7 +199,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					}
 					else if(Val.ID == 6)		// HF Corner Freq
 					{
-						byte nVal = (byte)Val.Val;
+						byte nVal = Val.Val;
 						// Byte subtraction wraps in the default unchecked context, so a raw 140
 						// becomes 4 and a raw 130 becomes 250 instead of going negative.
 						nVal -= 136;
@@ -244,7 +241,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							StateVariable SV =
 								_Nodes[0].VirtualDevices[1].Objects[0xBEEF04].StateVariables[0];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 							// Slots 8 and 9 are cast straight to Sub, so they must hold Sub
 							// windows or be null. Any other form type there throws
 							// InvalidCastException.
@@ -261,7 +258,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							StateVariable SV =
 								_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF04].StateVariables[Val.ID];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 							if(_Forms[8] != null)
 								((Sub)(_Forms[8])).UpdateBMCrossover(
 									_Nodes[Src.node-1]);
@@ -288,7 +285,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							StateVariable SV =
 								_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF0A].StateVariables[Val.ID];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 
 							if(_Forms[Src.node - 1] != null)
 							{
@@ -315,7 +312,7 @@ namespace TELTANEX.DRADETIA.TSeries
 						//for solos
 						if(_Nodes[Src.node - 1] != null)
 						{
-							SoloChanged(null, Val.ID, (byte)Val.Val);
+							SoloChanged(null, Val.ID, Val.Val);
 						}
 					}
 					else if(Val.ID == 0)
@@ -323,7 +320,7 @@ namespace TELTANEX.DRADETIA.TSeries
 						//for mutes
 						if(_Nodes[Src.node - 1] != null)
 						{
-							MuteChanged(null, _Nodes[Src.node - 1], (byte)Val.Val);
+							MuteChanged(null, _Nodes[Src.node - 1], Val.Val);
 						}
 					}
 						//for rmc bypass state
@@ -339,29 +336,29 @@ namespace TELTANEX.DRADETIA.TSeries
 									StateVariable SV =
 										_Nodes[x].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[Val.ID];
 									if(SV != null)
-										SV.Value = (byte)Val.Val;
+										SV.Value = Val.Val;
 								}
 							}
 
 
 							// Checking for RMC state.  Gray graph if ungrayed
 
-							if((byte)Val.Val < 4)
+							if(Val.Val < 4)
 							{
-								if((byte)Val.Val == 0)
+								if(Val.Val == 0)
 								{
 									_rmc_state = RMC_state.RMC_disabled;
 								}
-								else if((byte)Val.Val == 1)
+								else if(Val.Val == 1)
 								{
 									_rmc_state = RMC_state.RMC_enabled;
 								}
 
-								if((byte)Val.Val == 2)
+								if(Val.Val == 2)
 								{
 									_rmc_state = RMC_state.RMC_uncalibrated;
 								}
-								else if((byte)Val.Val == 3)
+								else if(Val.Val == 3)
 								{
 									_rmc_state = RMC_state.RMC_BM_Invalid;
 								}
@@ -416,7 +413,7 @@ namespace TELTANEX.DRADETIA.TSeries
 						StateVariable SV =
 							_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[Val.ID];
 						if(SV != null)
-							SV.Value = (byte)Val.Val;
+							SV.Value = Val.Val;
 					}
 					if(Val.ID == 18)
 					{
@@ -425,7 +422,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							StateVariable SV =
 								_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[Val.ID];
 							if(SV != null)
-								SV.Value = (byte)Val.Val;
+								SV.Value = Val.Val;
 
 							if(_Forms[Src.node - 1] != null)
 							{
@@ -451,7 +448,7 @@ namespace TELTANEX.DRADETIA.TSeries
 						StateVariable SV =
 							_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF0E].StateVariables[Val.ID];
 						if(SV != null)
-							SV.Value = (byte)Val.Val;
+							SV.Value = Val.Val;
 						if(_Forms[8] != null)
 							((Sub)(_Forms[8])).UpdateLFELowPass(_Nodes[Src.node-1]);
 						if(_Forms[9] != null)
@@ -472,7 +469,7 @@ namespace TELTANEX.DRADETIA.TSeries
 						StateVariable SV =
 							_Nodes[Src.node - 1].VirtualDevices[1].Objects[0xBEEF0F].StateVariables[Val.ID];
 						if(SV != null)
-							SV.Value = (byte)Val.Val;
+							SV.Value = Val.Val;
 					}
 
 					if(_Forms[Src.node - 1] != null)
@@ -504,7 +501,7 @@ namespace TELTANEX.DRADETIA.TSeries
 				{
 					// A node reporting 2 on variable 12 keeps the graph live. With no nodes at
 					// all, allInvalid stays true.
-					if((byte)n.VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(byte)12].Value == 2)
+					if((byte)n.VirtualDevices[1].Objects[0xBEEF0D].StateVariables[(ushort)eTSStateVars.SysRMCStartState].Value == 2)
 					{
 							allInvalid = false;
 							break;
@@ -663,7 +660,7 @@ namespace TELTANEX.DRADETIA.TSeries
 							{
 								// Asks each node again for RMC on/off, variable 12, so the models
 								// recover after the failure.
-								n.VirtualDevices[1].Objects[0xBEEF0D].SendMultiSvGet(12);	// RMC On Off
+								n.VirtualDevices[1].Objects[0xBEEF0D].SendMultiSvGet((ushort)eTSStateVars.SysRMCStartState);	// RMC On Off
 							}
 						}
 						Invalidate();
@@ -854,10 +851,10 @@ namespace TELTANEX.DRADETIA.TSeries
 				if(OK)
 				{
 					SV_DATA_VAL SV =
-						new SV_DATA_VAL(0, eSvValueTypes.uint8_t, (byte)(newVal ? (byte)1 : (byte)0));
+						new SV_DATA_VAL(0, eSvValueTypes.uint8_t, (byte)(newVal ? 1 : 0));
 					FourByte FB = new FourByte(0xBEEF01);
-					// b3 = 1 addresses virtual device 1, the same one the local models use.
-					FB.b3 = 1;
+					// b3 addresses virtual device 1, the same one the local models use.
+					FB.b3 = (byte)IQAddressType.ObjectStates;
 					UpdateSV(SV, FB.uval);
 				}
 			}
@@ -889,7 +886,7 @@ namespace TELTANEX.DRADETIA.TSeries
 					SV_DATA_VAL SV =
 						new SV_DATA_VAL(0, eSvValueTypes.uint8_t, (byte)1);
 					FourByte FB = new FourByte(0xBEEF01);
-					FB.b3 = 1;
+					FB.b3 = (byte)IQAddressType.ObjectStates;
 					UpdateSV(SV, FB.uval);
 				}
 			}
@@ -904,12 +901,12 @@ namespace TELTANEX.DRADETIA.TSeries
 
 			// The local value is set before the recall is sent, so later calls send nothing even
 			// if messaging was null the first time.
-			if ((byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[13].Value != 6)
+			if ((byte)_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[13].Value != (byte)eTSPresets.Preset7)
 			{
-				_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[13].Value = 0x06;
+				_Nodes[0].VirtualDevices[1].Objects[0xBEEF0D].StateVariables[13].Value = (byte)eTSPresets.Preset7;
 				if (_Messaging != null)
 				{
-					_Messaging.SendRecall(0, 6, 
+					_Messaging.SendRecall(0, (ushort)eTSPresets.Preset7, 
 						new IQNetAddress(1, 0), 
 						new IQNetAddress(_Messaging.MyNode, 0));
 				}

@@ -288,14 +288,14 @@ namespace TELTANEX.DRADETIA.TSeries
               {
                   //Update Local SV's
                   if(Nodes[the_node.Address-1] != null)
-                     ((StateVariableTS)((TELTANEX.VALRIBEX.Storage.Object)Nodes[the_node.Address - 1].VirtualDevices[1]).Objects[0xBEEF0B].StateVariables[SV_id]).Value = limiter_vals[SV_id];
+                     Nodes[the_node.Address - 1].VirtualDevices[1].Objects[0xBEEF0B].StateVariables[SV_id].Value = limiter_vals[SV_id];
 
                   //Send out updates.
                   SV_DATA_VAL val = new SV_DATA_VAL(SV_id, eSvValueTypes.UBYTE, (byte)limiter_vals[SV_id]);
-                  // The sent id is 0xBEEF0B with b3 set to 1, while the local lookup uses the
-                  // plain 0xBEEF0B key.
+                  // The sent id is 0xBEEF0B with b3 set to the ObjectStates virtual device, while
+                  // the local lookup uses the plain 0xBEEF0B key.
                   FourByte id = new FourByte(0xBEEF0B);
-                  id.b3 = 1;
+                  id.b3 = (byte)IQAddressType.ObjectStates;
                   UpdateSV(val, the_node.Address, id.uval);
               }
 
