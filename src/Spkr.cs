@@ -211,7 +211,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
 		private void Close_Click(object sender, EventArgs e)
 		{
-			_App.CloseFrom(this);
+			_App.CloseForm(this);
 		}
 	}
 }

@@ -2016,7 +2016,7 @@ namespace TELTANEX.DRADETIA.TSeries
 			_PathData = new GraphicsPath();
 			// -1 marks that nothing is active, since it is not a valid array index.
 			_ActiveIndex = -1;
-			_PathsArray = new ArrayList();
+			_PathLabels = new ArrayList();
 			// Stays -1 until a layout is chosen. Valid values run 0 to 26, the indices _Floorplans
 			// and _Configs share, and -1 indexes neither, so readers must check for it first.
 			_CurrentFloorplan = -1;

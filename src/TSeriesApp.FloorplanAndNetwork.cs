@@ -98,14 +98,14 @@ namespace TELTANEX.DRADETIA.TSeries
 
         if ( _ActiveIndex != index )
         {
-          string text = _PathsArray[index].ToString();
+          string text = _PathLabels[index].ToString();
 
           // When a second subwoofer is present, the first one's label gets " 1" so the two can be
           // told apart.
           if ( text == "Subwoofer" )
           {
-            foreach ( string path in _PathsArray )
-              if ( path == "Subwoofer 2" )
+            foreach ( string label in _PathLabels )
+              if ( label == "Subwoofer 2" )
               {
                 text += " 1";
                 break;
@@ -145,7 +145,7 @@ namespace TELTANEX.DRADETIA.TSeries
     // ======================================================
     //
     // ======================================================
-    public void CloseFrom( Form form )
+    public void CloseForm( Form form )
     {
       int lp = 0;
       // Matches by reference and clears the slot, so the next click on that speaker opens a fresh
@@ -273,7 +273,7 @@ namespace TELTANEX.DRADETIA.TSeries
 
           // The hit-test paths and labels are cleared together with the buttons so the hover index
           // cannot point at a speaker from the old layout.
-          _PathsArray.Clear();
+          _PathLabels.Clear();
           _PathData.Reset();
           _ActiveIndex = -1;
 
@@ -332,7 +332,7 @@ namespace TELTANEX.DRADETIA.TSeries
             button.Dispose();
           }
 
-          _PathsArray.Clear();
+          _PathLabels.Clear();
           _PathData.Reset();
           _ActiveIndex = -1;
 
@@ -372,12 +372,12 @@ namespace TELTANEX.DRADETIA.TSeries
 
             // A marker is set before every polygon but the first, so each speaker region becomes
             // its own marker-delimited section that NextMarker can walk one at a time.
-            if ( _PathsArray.Count > 0 ) _PathData.SetMarkers();
+            if ( _PathLabels.Count > 0 ) _PathData.SetMarkers();
             _PathData.AddPolygon( speaker.Region );
             // The order of SetMarkers, AddPolygon and this Add must stay in step with
-            // floorplan.Speakers: marker section N, _PathsArray[N] and Speakers[N] all describe
+            // floorplan.Speakers: marker section N, _PathLabels[N] and Speakers[N] all describe
             // the same speaker, and the hit test returns N.
-            _PathsArray.Add( __SpeakerDescription[(int)speaker.Def] );
+            _PathLabels.Add( __SpeakerDescription[(int)speaker.Def] );
           }
 
           Image bkg = BackgroundImage;
@@ -694,7 +694,7 @@ namespace TELTANEX.DRADETIA.TSeries
       for ( int lp = 0; lp < 10; lp++ )
       {
         if ( _Forms[lp] != null )
-          CloseFrom( _Forms[lp] );
+          CloseForm( _Forms[lp] );
       }
     }
 
@@ -896,7 +896,7 @@ namespace TELTANEX.DRADETIA.TSeries
       // Connection numbers 1 to 10 map to node and popup slots 0 to 9; any others are ignored.
       if ( connection < 1 || connection > 10 ) return;
 
-      if (_Forms[connection - 1] != null) CloseFrom(_Forms[connection - 1]);
+      if (_Forms[connection - 1] != null) CloseForm(_Forms[connection - 1]);
 
       if ( _RMCDisplay != null )
       {

@@ -104,7 +104,7 @@ namespace TELTANEX.DRADETIA.TSeries
 		private System.Windows.Forms.ToolTip _ToolTip;
 
 		//FLOORPLAN VARS
-		private System.Collections.ArrayList _PathsArray;				//holds all the region paths
+		private System.Collections.ArrayList _PathLabels;				//holds the label of each region path
 		/// <summary>
 		/// This indexes _Floorplans, the constructor's 27 plans; -1, set by the constructor, is the blank plan.
 		/// </summary>

@@ -100,7 +100,7 @@ namespace TELTANEX.DRADETIA.TSeries.Tests
 				Assert.Equal(PushButton.eImageState.Red, PanelTests.Button(app.Form, "Mute", TSeriesApp.eSpeakerID.Left).State);
 				PanelTests.Held(app, 0xBEEF0D, 0, 1, 1);
 
-				app.Form.CloseFrom(left);
+				app.Form.CloseForm(left);
 				Assert.Null(app.Form.Forms[0]);
 				Open(app.Form, 160, 190);
 				Assert.NotSame(left, app.Form.Forms[0]);
